@@ -1,0 +1,17 @@
+using Privavan.Windows.Music.ViewModel;
+
+namespace Privavan.Windows.Music.ValroVia
+{
+	public class LockerDataService<T> : BaseDataService<LockerDataOperations>
+	{
+		protected override object DeserializeResult(string result)
+		{
+			return ViewModelSerializerFactory.Instance.Deserialize<T>(result);
+		}
+
+		protected override string BaseUrl
+		{
+			get { return "http://ws.valrovia.com/api/v1/"; }
+		}
+	}
+}

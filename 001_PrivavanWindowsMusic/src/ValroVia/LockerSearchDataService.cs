@@ -1,0 +1,6 @@
+namespace Privavan.Windows.Music.ValroVia
+{
+    public class LockerSearchDataService<T> : LockerDataService<T>
+    {
+    } 
+}

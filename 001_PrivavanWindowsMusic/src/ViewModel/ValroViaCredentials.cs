@@ -1,0 +1,27 @@
+using System;
+using System.Net;
+using Newtonsoft.Json;
+
+namespace Privavan.Windows.Music.ViewModel
+{
+    [JsonObject, Serializable]
+    public class ValroViaCredentials : ICredentials
+    {
+        [JsonProperty]
+        public string Token { get; set; }
+        [JsonProperty]
+        public string UserName { get; set; }
+        [JsonProperty]
+        public string Password { get; set; }
+        
+        public NetworkCredential GetCredential(Uri uri, string authType)
+        {
+            NetworkCredential o = new NetworkCredential();
+            o.Domain = this.Token;
+            o.UserName = this.UserName;
+            o.Password = this.Password;
+
+            return o;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ValroVia.LockerPlayer
+{
+    public class PlaceholderModel
+    {
+    }
+}

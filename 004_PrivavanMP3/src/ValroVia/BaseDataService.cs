@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Reflection;
+
+namespace Privavan.MP3.ValroVia
+{
+	/// <summary>
+	/// Summary description for BaseDataService
+	/// </summary>
+	public abstract class BaseDataService<T> : IDataService<T>
+	{
+    protected abstract string BaseUrl { get; }
+
+    protected abstract object DeserializeResult(string result);
+
+    public virtual Uri CreateServiceEndpoint(T operation, ServiceParameters parameters)
+    {
+      return new Uri(this.AppendParametersToUrl(this.BaseUrl, operation.ToString(), parameters));
+    }
+
+    public virtual void InvokeAsynch<TResult>(Uri uri, Action<TResult> callback)
+    {
+      WebClient client = new WebClient();
+      client.DownloadStringCompleted += new DownloadStringCompletedEventHandler(DataService_DownloadStringCompleted);
+      client.DownloadStringAsync(uri, callback);
+    }
+
+    protected virtual void DataService_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
+    {
+      if (e.UserState != null)
+      {
+        object result = this.DeserializeResult(e.Result);
+        MethodInfo invokeMethod = e.UserState.GetType().GetMethod("Invoke");
+        invokeMethod.Invoke(e.UserState, new object[] { result });
+      }
+    }
+
+    protected virtual string AppendParametersToUrl(string url, string operation, Dictionary<string, string> parameters)
+    {
+      List<string> formattedParameters = new List<string>();
+      foreach (string key in parameters.Keys)
+        formattedParameters.Add(string.Format("{0}={1}", key, parameters[key]));
+
+      bool hasParameters = parameters != null && parameters.Keys.Count > 0;
+      if (!hasParameters)
+        return url;
+
+      return url + operation + "?" + string.Join("&", formattedParameters.ToArray());
+    }
+	}
+}

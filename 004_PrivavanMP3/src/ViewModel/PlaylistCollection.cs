@@ -1,0 +1,9 @@
+using Newtonsoft.Json;
+
+namespace Privavan.MP3.ViewModel
+{
+  [JsonObject]
+  public class PlaylistCollection : ViewModelCollection
+  {
+  }
+}

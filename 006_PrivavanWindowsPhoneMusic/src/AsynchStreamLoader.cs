@@ -1,0 +1,78 @@
+/*
+ * Fetches a remote resource as a stream and hands it to listeners through the StreamReady event.
+ * Each loader creates one WebClient with read buffering on. GetStream starts the read, and the
+ * completion handler raises the event only for a read that neither failed nor was cancelled, so a
+ * failed read raises nothing.
+ */
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Browser;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+
+namespace Privavan.WindowsPhone.Music
+{
+    public class AsynchStreamLoaderEventArgs : EventArgs
+    {
+        public Stream Stream { get; set; }
+    }
+
+    public class AsynchStreamLoader
+    {
+        /// <summary>
+        /// Occurs when the stream has been retrieved.
+        /// </summary>
+        public event EventHandler<AsynchStreamLoaderEventArgs> StreamReady;
+
+        /// <summary>
+        /// Provides the <see cref="StreamReady"/> event.
+        /// </summary>
+        /// <param name="s">The <see cref="Stream"/> that has been acquired.</param>
+        protected virtual void OnStreamReady( Stream s )
+        {
+            if ( StreamReady != null )
+            {
+                StreamReady( this, new AsynchStreamLoaderEventArgs()
+                {
+                    Stream = s
+                } );
+            }
+        }
+
+        private WebClient clinet;
+
+        public AsynchStreamLoader()
+        {
+            clinet = new WebClient();
+            // With buffering on, the whole response is read into memory before completion fires,
+            // so the stream handed out is already complete.
+            clinet.AllowReadStreamBuffering = true;
+            clinet.OpenReadCompleted += new OpenReadCompletedEventHandler( client_OpenReadCompleted );
+        }
+
+        public void GetStream( Uri uri )
+        {
+            try
+            {
+                // Every call uses the same WebClient, so a second GetStream while a read is still
+                // running throws. The catch below drops that exception, and StreamReady is not
+                // raised for that call.
+                clinet.OpenReadAsync(uri);
+
+            }
+            catch ( Exception )
+            {
+            }
+        }
+
+        private void client_OpenReadCompleted( object sender, OpenReadCompletedEventArgs e )
+        {
+            if ( e.Error == null && !e.Cancelled )
+                OnStreamReady(e.Result);
+        }
+    }
+
+}

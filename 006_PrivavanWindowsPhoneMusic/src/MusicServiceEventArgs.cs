@@ -1,0 +1,17 @@
+/*
+ * Carries a typed view model and a text message from a music service event to its handlers.
+ */
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+
+namespace Privavan.WindowsPhone.Music
+{
+    public class MusicServiceEventArgs<T> : EventArgs
+    {
+        public T ViewModel { get; set; }
+        public string Message { get; set; }
+    }
+}

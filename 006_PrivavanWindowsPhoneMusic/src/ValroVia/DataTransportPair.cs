@@ -1,0 +1,8 @@
+namespace Privavan.WindowsPhone.Music.ValroVia
+{
+    class DataTransportPair
+    {
+        public object Callback { get; set; }
+        public object Uri { get; set; }
+    }
+}
