@@ -22,7 +22,7 @@ namespace Privavan.MP3
     public void EnumerateArtists(Action<ArtistCollection> callback)
     {
       LockerDataService<ArtistCollection> service = new LockerDataService<ArtistCollection>();
-      var uri = service.CreateServiceEndpoint(LockerDataOperations.listsearch, new ServiceParameters{
+      var uri = service.CreateServiceEndpoint(LockerDataOperations.lockerData, new ServiceParameters{
         { "output", "json"},
         { "sid", SecurityProvider.Token.SessionID},
         { "partner_token", SecurityProvider.Credentials.Domain},
@@ -34,7 +34,7 @@ namespace Privavan.MP3
     public void EnumerateAlbums(Action<AlbumCollection> callback)
     {
       LockerDataService<AlbumCollection> service = new LockerDataService<AlbumCollection>();
-      var uri = service.CreateServiceEndpoint(LockerDataOperations.listsearch, new ServiceParameters{
+      var uri = service.CreateServiceEndpoint(LockerDataOperations.lockerData, new ServiceParameters{
         { "output", "json"},
         { "sid", SecurityProvider.Token.SessionID},
         { "partner_token", SecurityProvider.Credentials.Domain},
@@ -46,7 +46,7 @@ namespace Privavan.MP3
     public void EnumerateTracks(Action<TrackCollection> callback)
     {
       LockerDataService<TrackCollection> service = new LockerDataService<TrackCollection>();
-      var uri = service.CreateServiceEndpoint(LockerDataOperations.listsearch, new ServiceParameters{
+      var uri = service.CreateServiceEndpoint(LockerDataOperations.lockerData, new ServiceParameters{
         { "output", "json"},
         { "sid", SecurityProvider.Token.SessionID},
         { "partner_token", SecurityProvider.Credentials.Domain},
@@ -58,7 +58,7 @@ namespace Privavan.MP3
     public void EnumeratePlaylists(Action<PlaylistCollection> callback)
     {
       LockerDataService<PlaylistCollection> service = new LockerDataService<PlaylistCollection>();
-      var uri = service.CreateServiceEndpoint(LockerDataOperations.listsearch, new ServiceParameters{
+      var uri = service.CreateServiceEndpoint(LockerDataOperations.lockerData, new ServiceParameters{
         { "output", "json"},
         { "sid", SecurityProvider.Token.SessionID},
         { "partner_token", SecurityProvider.Credentials.Domain},
@@ -87,7 +87,7 @@ namespace Privavan.MP3
     public void GetArtistAlbums(Artist artist, Action<AlbumCollection> callback)
     {
       LockerDataService<AlbumCollection> service = new LockerDataService<AlbumCollection>();
-      var uri = service.CreateServiceEndpoint(LockerDataOperations.listsearch, new ServiceParameters{
+      var uri = service.CreateServiceEndpoint(LockerDataOperations.lockerData, new ServiceParameters{
         { "output", "json"},
         { "sid", SecurityProvider.Token.SessionID},
         { "partner_token", SecurityProvider.Credentials.Domain},
@@ -101,7 +101,7 @@ namespace Privavan.MP3
     public void GetAlbumTracks(Album album, Action<TrackCollection> callback)
     {
       LockerDataService<TrackCollection> service = new LockerDataService<TrackCollection>();
-      var uri = service.CreateServiceEndpoint(LockerDataOperations.listsearch, new ServiceParameters{
+      var uri = service.CreateServiceEndpoint(LockerDataOperations.lockerData, new ServiceParameters{
         { "output", "json"},
         { "sid", SecurityProvider.Token.SessionID},
         { "partner_token", SecurityProvider.Credentials.Domain},

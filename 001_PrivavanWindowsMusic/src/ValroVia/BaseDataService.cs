@@ -15,7 +15,10 @@ namespace Privavan.Windows.Music.ValroVia
 
 		public virtual Uri CreateServiceEndpoint(T operation, ServiceParameters parameters)
 		{
-			return new Uri(AppendParametersToUrl(BaseUrl, operation.ToString(), parameters));
+			var uri = new Uri(AppendParametersToUrl(BaseUrl, operation.ToString(), parameters));
+			// "serviceHost" points every service at another scheme, host and port, keeping path and query
+			var serviceHost = ConfigurationManager.AppSettings["serviceHost"];
+			return string.IsNullOrEmpty(serviceHost) ? uri : new Uri(new Uri(serviceHost), uri.PathAndQuery);
 		}
 
 		public virtual void InvokeAsynch<T1>(Uri uri, Action<T1> callback)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net;
 using System.Reflection;
 
@@ -16,7 +17,10 @@ namespace Privavan.MP3.ValroVia
 
     public virtual Uri CreateServiceEndpoint(T operation, ServiceParameters parameters)
     {
-      return new Uri(this.AppendParametersToUrl(this.BaseUrl, operation.ToString(), parameters));
+      Uri uri = new Uri(this.AppendParametersToUrl(this.BaseUrl, operation.ToString(), parameters));
+      // "serviceHost" points every service at another scheme, host and port, keeping path and query
+      string serviceHost = ConfigurationManager.AppSettings["serviceHost"];
+      return string.IsNullOrEmpty(serviceHost) ? uri : new Uri(new Uri(serviceHost), uri.PathAndQuery);
     }
 
     public virtual void InvokeAsynch<TResult>(Uri uri, Action<TResult> callback)
