@@ -1,17 +1,13 @@
 /*
  * Fetches a remote resource as a stream and hands it to listeners through the StreamReady event.
- * Each loader creates one WebClient with read buffering on. GetStream starts the read, and the
+ * Each loader creates one WebClient. GetStream starts the read, and the
  * completion handler raises the event only for a read that neither failed nor was cancelled, so a
  * failed read raises nothing.
  */
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Browser;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 
 namespace Privavan.WindowsPhone.Music
 {
@@ -47,9 +43,6 @@ namespace Privavan.WindowsPhone.Music
         public AsynchStreamLoader()
         {
             clinet = new WebClient();
-            // With buffering on, the whole response is read into memory before completion fires,
-            // so the stream handed out is already complete.
-            clinet.AllowReadStreamBuffering = true;
             clinet.OpenReadCompleted += new OpenReadCompletedEventHandler( client_OpenReadCompleted );
         }
 

@@ -6,6 +6,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Web;
 using Newtonsoft.Json;
 
 namespace Privavan.WindowsPhone.Music

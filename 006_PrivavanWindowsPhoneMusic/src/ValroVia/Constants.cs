@@ -25,5 +25,10 @@ namespace Privavan.WindowsPhone.Music.ValroVia
         public static string User = "user";
         public static string Filter = "filter";
         public static string Count = "count";
+        /// <summary>
+        /// When set (for example "http://127.0.0.1:5480/"), replaces scheme, host and port of every
+        /// service URL, keeping path and query. The phone never sets it.
+        /// </summary>
+        public static string ServiceHost = null;
     }
 }

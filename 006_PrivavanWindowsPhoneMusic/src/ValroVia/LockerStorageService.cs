@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Phone.Controls;
 using Newtonsoft.Json;
 using Privavan.WindowsPhone.Music.ViewModel;
 

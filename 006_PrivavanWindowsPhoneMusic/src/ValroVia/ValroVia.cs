@@ -3,7 +3,6 @@
  * response formats and detail levels, so callers choose from fixed values rather than typing
  * strings.
  */
-using System.Windows.Threading;
 
 namespace Privavan.WindowsPhone.Music.ValroVia
 {
@@ -77,5 +76,51 @@ namespace Privavan.WindowsPhone.Music.ValroVia
         /// </summary>
         max,
         min
+    }
+    //================================================================================
+    /// <summary>
+    /// The authentication service's operations.
+    /// </summary>
+    public enum AuthenticationOperations
+    {
+        login
+    }
+    //================================================================================
+    /// <summary>
+    /// The locker service's operations; the name is the last segment of the service's path.
+    /// </summary>
+    public enum LockerDataOperations
+    {
+        lockerSearch,
+        lockerStats,
+        lockerData,
+        albumartget
+    }
+    //================================================================================
+    /// <summary>
+    /// Playlist operations, and the service's own playlists such as RANDOM_TRACKS.
+    /// </summary>
+    public enum LockerPlaylistOperations
+    {
+        RANDOM_TRACKS
+    }
+    //================================================================================
+    /// <summary>
+    /// The album art sizes the service takes.
+    /// </summary>
+    public enum AlbumArtSizeOptions
+    {
+        xsmall,
+        small,
+        medium,
+        large
+    }
+    //================================================================================
+    /// <summary>
+    /// The bit rates a track is streamed at, in bits per second.
+    /// </summary>
+    public enum Bitrate
+    {
+        BitRate96 = 96000
     }
 }

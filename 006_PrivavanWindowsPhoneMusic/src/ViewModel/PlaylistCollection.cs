@@ -4,10 +4,6 @@
  */
 using System.Collections.Generic;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Newtonsoft.Json;
 using Privavan.Windows.Music;
 

@@ -4,9 +4,6 @@
  */
 using System;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Newtonsoft.Json;
 
 namespace Privavan.WindowsPhone.Music.ViewModel
