@@ -193,7 +193,7 @@ namespace ValroVia.WPF
             var artLocation = Privavan.Windows.Amazon.AlbumArtService.Locate(credentials, track.AlbumTitle, track.ArtistName);
             BitmapImage background;
             if (string.IsNullOrEmpty(artLocation.LargeUrl))
-                background = AlbumArtResource.Load(new Album() { AlbumId = track.AlbumId }, AlbumArtSizeOptions.MEDIUM);
+                background = AlbumArtResource.Load(new Album() { AlbumId = track.AlbumId }, AlbumArtSizeOptions.medium);
             else
                 background = AlbumArtResource.Load(artLocation.LargeUrl);
 
@@ -204,7 +204,7 @@ namespace ValroVia.WPF
 
             albumArt.Source = (!string.IsNullOrEmpty(artLocation.SmallUrl)) ?
                 AlbumArtResource.Load(artLocation.SmallUrl) :
-                AlbumArtResource.Load(new Album() { AlbumId = track.AlbumId }, AlbumArtSizeOptions.MEDIUM); 
+                AlbumArtResource.Load(new Album() { AlbumId = track.AlbumId }, AlbumArtSizeOptions.medium); 
         }
 
         private void searchButton_Click(object sender, RoutedEventArgs e)
