@@ -21,10 +21,10 @@ namespace ValroVia.LockerPlayer
             }
         }
 
-        public static BitmapImage Load(Album album, AlbumArtSizeOptions size = AlbumArtSizeOptions.Large)
+        public static BitmapImage Load(Album album, AlbumArtSizeOptions size = AlbumArtSizeOptions.large)
         {
             var service = new AlbumArtService();
-            var url = service.CreateServiceEndpoint(LockerDataOperations.AlbumArt,
+            var url = service.CreateServiceEndpoint(LockerDataOperations.albumartget,
                new AlbumArtServiceParameters { AlbumServiceKey = album.AlbumId, Size = size });
             try
             {

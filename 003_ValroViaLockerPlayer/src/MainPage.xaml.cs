@@ -188,6 +188,7 @@ namespace ValroVia.LockerPlayer
         {
             MusicServiceFactory.Instance.EnumerateVideos((list) =>
             {
+                videoList.DataContext = list.Tracks;
                 ToggleProgressBar(false);
                 ShowEmptyMessage("No Videos Found.", list.Tracks);
             });
@@ -234,7 +235,8 @@ namespace ValroVia.LockerPlayer
 
         private void videoList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-
+            var video = videoList.SelectedItem as Track;
+            this.NavigationService.NavigateWithViewModels("/Pages/VideoPlayer.xaml", video);
         }
 
         private void ShowEmptyMessage<T>(String message, List<T> items)

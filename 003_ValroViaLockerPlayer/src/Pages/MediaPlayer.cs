@@ -181,7 +181,7 @@ namespace ValroVia.LockerPlayer.Pages
             ImageBrush brush = null;
 
             brush = new ImageBrush();
-            brush.ImageSource = AlbumArtResource.Load(new Album { AlbumId = track.AlbumId }, AlbumArtSizeOptions.PlayerImageSize);
+            brush.ImageSource = AlbumArtResource.Load(new Album { AlbumId = track.AlbumId }, AlbumArtSizeOptions.large);
             brush.Opacity = 0.3;
             brush.Stretch = Stretch.Fill;
 
@@ -265,7 +265,7 @@ namespace ValroVia.LockerPlayer.Pages
             {
                 Uri uri;
                 LockerPlayerService service = new LockerPlayerService();
-                uri = service.CreateServiceEndpoint(LockerStorageOperations.LockerPlay, new PlayerServiceParameters {
+                uri = service.CreateServiceEndpoint(LockerStorageOperations.lockerPlay, new PlayerServiceParameters {
                     FileFormat = "mp3",
                     Bitrate = Bitrate.BitRate96,
                     FileKey = SelectedTrack.TrackFileKey,

@@ -189,7 +189,7 @@ namespace ValroVia.LockerPlayer.Pages
                 LockerPlayerService pService = new LockerPlayerService();
                 // Builds the request URL for an H.264 stream of the selected file, naming it after
                 // the track title with a .mpeg ending.
-                Uri url = pService.CreateServiceEndpoint(LockerStorageOperations.Play, new PlayerServiceParameters
+                Uri url = pService.CreateServiceEndpoint(LockerStorageOperations.lockerPlay, new PlayerServiceParameters
                 {
                     FileFormat = "h264",
                     Bitrate = (Bitrate)96000,
