@@ -11,6 +11,7 @@ namespace Privavan.ValroVia
     using System.Windows.Controls;
     using Privavan.WindowsPhone.Music;
     using Privavan.WindowsPhone.Music.ViewModel;
+    using global::ValroVia.LockerPlayer;
 
     public partial class AlbumsTracks : PhoneApplicationPage
     {

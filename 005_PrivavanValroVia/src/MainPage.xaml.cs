@@ -17,6 +17,7 @@ namespace Privavan.ValroVia
     using Privavan.WindowsPhone.Music.ViewModel;
     using System.Net.NetworkInformation;
     using Privavan.WindowsPhone.Music;
+    using global::ValroVia.LockerPlayer;
 
     public partial class MainPage : PhoneApplicationPage
     {

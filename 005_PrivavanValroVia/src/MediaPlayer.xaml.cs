@@ -12,6 +12,7 @@ using System.Windows.Threading;
 using Privavan.WindowsPhone.Music.ValroVia;
 using Privavan.WindowsPhone.Music.ViewModel;
 using Privavan.WindowsPhone.Music;
+using ValroVia.LockerPlayer;
 
 namespace Privavan.ValroVia
 {
@@ -276,10 +277,10 @@ namespace Privavan.ValroVia
             {
                 LockerPlayerService service = new LockerPlayerService();
 
-                var source = service.CreateServiceEndpoint(LockerStorageOperations.Play, new PlayerServiceParameters
+                var source = service.CreateServiceEndpoint(LockerStorageOperations.lockerPlay, new PlayerServiceParameters
                 {
                     FileFormat = "mp3",
-                    Bitrate = Bitrate.Kbps96,
+                    Bitrate = Bitrate.BitRate96,
                     FileKey = SelectedTrack.TrackFileKey,
                     FileName = CurrentTrack.TrackTitle + ".mp3"
                 });
@@ -423,13 +424,13 @@ namespace Privavan.ValroVia
 
             ImageBrush brush = null;
             brush = new ImageBrush();
-            brush.ImageSource = AlbumArtResource.Load(new Album() { AlbumId = track.AlbumId }, AlbumArtSizeOptions.SizeMedium);
+            brush.ImageSource = AlbumArtResource.Load(new Album() { AlbumId = track.AlbumId }, AlbumArtSizeOptions.medium);
             brush.Opacity = 0.3;
             brush.Stretch = Stretch.Fill;
 
             mediaPane.Background = brush;
 
-            albumArt.Source = AlbumArtResource.Load(new Album() { AlbumId = track.AlbumId }, AlbumArtSizeOptions.SizeMedium);
+            albumArt.Source = AlbumArtResource.Load(new Album() { AlbumId = track.AlbumId }, AlbumArtSizeOptions.medium);
         }
 
         private void ShuffleSongs()
