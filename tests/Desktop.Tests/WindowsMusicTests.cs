@@ -78,6 +78,10 @@ namespace Desktop.Tests
             var loaded = (ValroViaCredentials)SecurityProvider.LoadCredentials();
             Assert.Equal("bob@mail.example", loaded.UserName);
             Assert.Equal("builder", loaded.Password);
+
+            // a store written before encryption holds the plain JSON, which still loads
+            File.WriteAllText("_234124.store", "{\"UserName\":\"alice@mail.example\",\"Password\":\"wonderland\"}");
+            Assert.Equal("wonderland", ((ValroViaCredentials)SecurityProvider.LoadCredentials()).Password);
         }
 
         [Fact]

@@ -121,6 +121,22 @@ namespace Phone.Tests
         }
 
         [Fact]
+        public void NoAnswerFailsTheSignIn()
+        {
+            Constants.ServiceHost = "http://127.0.0.1:1/";
+            try
+            {
+                var token = Wait<AuthenticationToken>(done => Service.Authenticate(
+                    new ValroViaCredentials { UserName = "alice@mail.example", Password = "wonderland" }, done));
+                Assert.Equal(AuthenticationStatus.Failed, token.Status);
+            }
+            finally
+            {
+                Constants.ServiceHost = Server.Address;
+            }
+        }
+
+        [Fact]
         public void AFailedRequestGivesAnEmptyResultThatIsNotCached()
         {
             var good = SecurityProvider.Token;
