@@ -8,24 +8,42 @@ namespace Desktop.Tests
 {
     public class MP3Tests
     {
-        [Fact]
-        public void SignsInThenListsArtistsAlbumsAndTracks()
+        static readonly IMusicService Service = MusicServiceFactory.Instance;
+        readonly AuthenticationToken token;
+
+        public MP3Tests()
         {
             Assert.NotNull(Server);
-            var service = MusicServiceFactory.Instance;
-            var token = Wait<AuthenticationToken>(done => service.Authenticate(
+            token = Wait<AuthenticationToken>(done => Service.Authenticate(
                 new ValroViaCredentials { UserName = "bob@mail.example", Password = "builder" }, done));
-            Assert.Equal(1, token.Status);
             SecurityProvider.SetAuthenticationTokens(token);
+        }
 
-            var artists = Wait<ArtistCollection>(service.EnumerateArtists);
-            var mira = artists.Artists.Single(a => a.ArtistName == "Mira Stone");
-            Assert.Equal("2 Tracks", mira.DisplayMessage2);
+        [Fact]
+        public void SignsIn()
+        {
+            Assert.Equal(1, token.Status);
+            Assert.Equal("bob@mail.example", token.UserName);
+        }
 
-            var albums = Wait<AlbumCollection>(done => service.GetArtistAlbums(mira, done));
+        [Fact]
+        public void ListsArtists()
+        {
+            var artists = Wait<ArtistCollection>(Service.EnumerateArtists);
+            Assert.Equal("2 Tracks", artists.Artists.Single(a => a.ArtistName == "Mira Stone").DisplayMessage2);
+        }
+
+        [Fact]
+        public void ListsAnArtistsAlbums()
+        {
+            var albums = Wait<AlbumCollection>(done => Service.GetArtistAlbums(new Artist { ArtistId = "2" }, done));
             Assert.Equal("Paper Skies", albums.Albums.Single().AlbumTitle);
+        }
 
-            var tracks = Wait<TrackCollection>(done => service.GetAlbumTracks(albums.Albums[0], done));
+        [Fact]
+        public void ListsAnAlbumsTracks()
+        {
+            var tracks = Wait<TrackCollection>(done => Service.GetAlbumTracks(new Album { AlbumId = "20" }, done));
             Assert.Equal(new[] { "Paper Skies", "Kite Weather" }, tracks.Tracks.Select(t => t.TrackTitle));
         }
     }

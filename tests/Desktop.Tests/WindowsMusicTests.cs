@@ -35,17 +35,24 @@ namespace Desktop.Tests
         }
 
         [Fact]
-        public void ListsArtistsThenAnArtistsAlbumsThenAnAlbumsTracks()
+        public void ListsArtists()
         {
             var artists = Wait<ArtistCollection>(Service.EnumerateArtists);
             Assert.Equal(3, artists.Summary.TotalResults);
-            var harbor = artists.Artists.Single(a => a.ArtistName == "The Harbor Lights");
-            Assert.Equal("2 Albums", harbor.DisplayMessage1);
+            Assert.Equal("2 Albums", artists.Artists.Single(a => a.ArtistName == "The Harbor Lights").DisplayMessage1);
+        }
 
-            var albums = Wait<AlbumCollection>(done => Service.GetArtistAlbums(harbor, done));
+        [Fact]
+        public void ListsAnArtistsAlbums()
+        {
+            var albums = Wait<AlbumCollection>(done => Service.GetArtistAlbums(new Artist { ArtistId = "1" }, done));
             Assert.Equal(new[] { "Night Harbor", "Tidewater" }, albums.Albums.Select(a => a.AlbumTitle));
+        }
 
-            var tracks = Wait<TrackCollection>(done => Service.GetAlbumTracks(albums.Albums[0], done));
+        [Fact]
+        public void ListsAnAlbumsTracksWithTheirPlayUrls()
+        {
+            var tracks = Wait<TrackCollection>(done => Service.GetAlbumTracks(new Album { AlbumId = "10" }, done));
             Assert.Equal(new[] { "Lantern Song", "Salt and Rope" }, tracks.Tracks.Select(t => t.TrackTitle));
             Assert.StartsWith("http://127.0.0.1:5481/storage/lockerPlay/key101?sid=", tracks.Tracks[0].GetUrlFix());
             Assert.EndsWith("&ext=.mp3", tracks.Tracks[0].GetUrlFix());

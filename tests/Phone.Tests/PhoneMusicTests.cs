@@ -49,12 +49,16 @@ namespace Phone.Tests
         }
 
         [Fact]
-        public void ListsAnArtistsAlbumsAndAnAlbumsTracks()
+        public void ListsAnArtistsAlbums()
         {
             var albums = Wait<AlbumCollection>(done => Service.GetArtistAlbums(new Artist { ArtistId = "1" }, done));
             Assert.Equal(new[] { "Night Harbor", "Tidewater" }, albums.Albums.Select(a => a.AlbumTitle));
+        }
 
-            var tracks = Wait<TrackCollection>(done => Service.GetAlbumTracks(albums.Albums[1], done));
+        [Fact]
+        public void ListsAnAlbumsTracks()
+        {
+            var tracks = Wait<TrackCollection>(done => Service.GetAlbumTracks(new Album { AlbumId = "11" }, done));
             Assert.Equal("Low Tide", tracks.Tracks.Single().TrackTitle);
             Assert.Equal("The Harbor Lights", tracks.Tracks[0].ArtistName);
         }
@@ -77,26 +81,37 @@ namespace Phone.Tests
             Assert.Empty(Wait<SearchResults>(done => Service.SearchTracks("no such song", done)).TrackList);
         }
 
-        [Fact]
-        public void PlayerUrlServesTheTrackAndTheTileShowsTheArtOfTheTrackPlayedLast()
+        static Uri PlayerUrl(string fileKey, string fileName)
         {
-            var url = new LockerPlayerService().CreateServiceEndpoint(LockerStorageOperations.lockerPlay, new PlayerServiceParameters
+            return new LockerPlayerService().CreateServiceEndpoint(LockerStorageOperations.lockerPlay, new PlayerServiceParameters
             {
                 FileFormat = "mp3",
                 Bitrate = Bitrate.BitRate96,
-                FileKey = "key301",
-                FileName = "Engine Room.mp3"
+                FileKey = fileKey,
+                FileName = fileName
             });
+        }
+
+        [Fact]
+        public void PlayerUrlServesTheTrack()
+        {
+            var url = PlayerUrl("key301", "Engine Room.mp3");
             Assert.Equal("/storage/lockerPlay/key301/Engine%20Room.mp3", url.AbsolutePath);
             Assert.Contains("bitrate=96000", url.Query);
             Assert.Contains("Engine Room", System.Text.Encoding.ASCII.GetString(new WebClient().DownloadData(url)));
+        }
+
+        [Fact]
+        public void TheTileShowsTheAlbumArtOfTheTrackPlayedLast()
+        {
+            new WebClient().DownloadData(PlayerUrl("key202", "Kite Weather.mp3"));
 
             new ShellTileUpdateService().GetLatestAlbumArt();
             var tile = ShellTile.ActiveTiles.First();
-            for (int i = 0; i < 100 && !(tile.Data is StandardTileData data && data.BackgroundImage.AbsolutePath.EndsWith("/30")); i++)
+            for (int i = 0; i < 100 && !(tile.Data is StandardTileData data && data.BackgroundImage.AbsolutePath.EndsWith("/20")); i++)
                 Thread.Sleep(100);
             var art = ((StandardTileData)tile.Data).BackgroundImage;
-            Assert.Equal("/storage/albumartget/30", art.AbsolutePath);
+            Assert.Equal("/storage/albumartget/20", art.AbsolutePath);
             Assert.Contains("size=medium", art.Query);
             Assert.Equal(0x89, new WebClient().DownloadData(art)[0]);
         }
