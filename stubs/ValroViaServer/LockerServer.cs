@@ -7,6 +7,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -73,14 +74,17 @@ namespace ValroViaServer
             var request = context.Request;
             var query = request.QueryString;
             var baseUrl = request.Url.GetLeftPart(UriPartial.Authority);
-            var segments = request.Url.AbsolutePath.Trim('/').Split('/');
+            var path = request.Url.AbsolutePath;
+            var segments = path.Trim('/').Split('/');
+            var sid = query["sid"];
+            var user = UserOf(sid);
             try
             {
-                if (request.Url.AbsolutePath == "/api/v1/login")
+                if (path == "/api/v1/login")
                 {
                     Reply(context, 200, "application/json", Login(query["username"], query["password"]));
                 }
-                else if (request.Url.AbsolutePath == "/onca/xml")
+                else if (path == "/onca/xml")
                 {
                     ItemSearch(context, baseUrl);
                 }
@@ -88,13 +92,12 @@ namespace ValroViaServer
                 {
                     Reply(context, 200, "image/png", BlankPng);
                 }
-                else if (UserOf(query["sid"]) == null)
+                else if (user == null)
                 {
                     Reply(context, 401, "application/json", Error("Invalid or missing session."));
                 }
-                else if (request.Url.AbsolutePath.StartsWith("/api/v1/"))
+                else if (path.StartsWith("/api/v1/"))
                 {
-                    var sid = query["sid"];
                     switch (segments[2])
                     {
                         case "lockerData":
@@ -113,7 +116,7 @@ namespace ValroViaServer
                 }
                 else if (segments[0] == "storage" && segments.Length >= 3 && segments[1] == "lockerPlay")
                 {
-                    LockerPlay(context, segments[2], UserOf(query["sid"]));
+                    LockerPlay(context, segments[2], user);
                 }
                 else if (segments[0] == "storage" && segments.Length == 3 && segments[1] == "albumartget"
                          && Find("albums", "albumId", segments[2]) != null)
@@ -146,7 +149,7 @@ namespace ValroViaServer
             return new JObject { { "status", 1 }, { "session_ID", sid }, { "userName", userName } }.ToString(Formatting.None);
         }
 
-        string LockerData(System.Collections.Specialized.NameValueCollection query, string sid, string baseUrl)
+        string LockerData(NameValueCollection query, string sid, string baseUrl)
         {
             var type = query["type"];
             IEnumerable<JObject> items;
@@ -174,7 +177,7 @@ namespace ValroViaServer
             return Collection(type, type == "video" ? "trackList" : type + "List", items.ToList());
         }
 
-        IEnumerable<JObject> Tracks(System.Collections.Specialized.NameValueCollection query)
+        IEnumerable<JObject> Tracks(NameValueCollection query)
         {
             var tracks = Items("tracks");
             var playlistId = query["playlist_id"];
@@ -193,7 +196,7 @@ namespace ValroViaServer
                 && (query["artist_id"] == null || (string)Find("albums", "albumId", (string)t["albumId"])["artistId"] == query["artist_id"]));
         }
 
-        string LockerSearch(System.Collections.Specialized.NameValueCollection query, string sid, string baseUrl)
+        string LockerSearch(NameValueCollection query, string sid, string baseUrl)
         {
             var pattern = query["s"] ?? "";
             var type = query["type"];
@@ -223,7 +226,7 @@ namespace ValroViaServer
             return result.ToString(Formatting.None);
         }
 
-        string LockerStats(System.Collections.Specialized.NameValueCollection query, string sid, string baseUrl)
+        string LockerStats(NameValueCollection query, string sid, string baseUrl)
         {
             if (query["filter"] != "recently_played" || query["type"] != "track")
                 return Error("Unknown statistic.");
@@ -377,7 +380,7 @@ namespace ValroViaServer
         }
 
         /// <summary>HMAC-SHA256 over "GET\nhost\n/onca/xml\n" and the sorted, escaped query without its signature.</summary>
-        static string Sign(System.Collections.Specialized.NameValueCollection query, string host, string secret)
+        static string Sign(NameValueCollection query, string host, string secret)
         {
             var pairs = query.AllKeys.Where(k => k != "Signature")
                 .Select(k => Uri.EscapeDataString(k) + "=" + Uri.EscapeDataString(query[k]))
