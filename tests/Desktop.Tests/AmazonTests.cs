@@ -2,6 +2,7 @@ using System.Net;
 using Privavan.Windows.Amazon;
 using Xunit;
 using static Desktop.Tests.LocalServer;
+using static Tests.Callback;
 
 namespace Desktop.Tests
 {

@@ -3,6 +3,7 @@ using Privavan.MP3;
 using Privavan.MP3.ViewModel;
 using Xunit;
 using static Desktop.Tests.LocalServer;
+using static Tests.Callback;
 
 namespace Desktop.Tests
 {

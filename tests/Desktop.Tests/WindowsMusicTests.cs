@@ -7,6 +7,7 @@ using Privavan.Windows.Music.ValroVia;
 using Privavan.Windows.Music.ViewModel;
 using Xunit;
 using static Desktop.Tests.LocalServer;
+using static Tests.Callback;
 
 namespace Desktop.Tests
 {

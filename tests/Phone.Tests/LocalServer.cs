@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using Privavan.WindowsPhone.Music.ValroVia;
 using ValroViaServer;
 using Xunit;
@@ -9,7 +8,7 @@ using Xunit;
 
 namespace Phone.Tests
 {
-    /// <summary>The local server, the phone library's host setting pointed at it, and a wait for callbacks.</summary>
+    /// <summary>The local server, with the phone library's host setting pointed at it.</summary>
     public static class LocalServer
     {
         public static readonly LockerServer Server = Start();
@@ -18,15 +17,6 @@ namespace Phone.Tests
         {
             Constants.ServiceHost = "http://127.0.0.1:5482/";
             return new LockerServer(Constants.ServiceHost, Path.Combine(AppContext.BaseDirectory, "locker.json"));
-        }
-
-        public static T Wait<T>(Action<Action<T>> call)
-        {
-            var done = new ManualResetEventSlim();
-            T result = default(T);
-            call(value => { result = value; done.Set(); });
-            Assert.True(done.Wait(TimeSpan.FromSeconds(20)), "no callback");
-            return result;
         }
     }
 }

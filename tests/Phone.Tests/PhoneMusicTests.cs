@@ -11,6 +11,7 @@ using Privavan.WindowsPhone.Music.ValroVia;
 using Privavan.WindowsPhone.Music.ViewModel;
 using Xunit;
 using static Phone.Tests.LocalServer;
+using static Tests.Callback;
 
 namespace Phone.Tests
 {
