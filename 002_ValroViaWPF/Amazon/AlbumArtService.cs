@@ -70,7 +70,9 @@ namespace Privavan.Windows.Amazon
         {
             // "serviceHost" points the search at another scheme, host and port, as it does the locker
             var serviceHost = ConfigurationManager.AppSettings["serviceHost"];
-            var endpoint = string.IsNullOrEmpty(serviceHost) ? new Uri(BaseUrl) : new Uri(new Uri(serviceHost), new Uri(BaseUrl).AbsolutePath);
+            var endpoint = new Uri(BaseUrl);
+            if (!string.IsNullOrEmpty(serviceHost))
+                endpoint = new Uri(new Uri(serviceHost), endpoint.AbsolutePath);
 
             var query = string.Join("&", parameters.Select(p => Uri.EscapeDataString(p.Key) + "=" + Uri.EscapeDataString(p.Value)).ToArray());
             var toSign = "GET\n" + endpoint.Authority.ToLowerInvariant() + "\n" + endpoint.AbsolutePath + "\n" + query;
