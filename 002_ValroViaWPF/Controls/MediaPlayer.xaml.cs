@@ -53,7 +53,9 @@ namespace Privavan.Windows.App.Controls
             set
             {
                 _trackCollection = value;
-                _currentTrackIndex = 0;
+                // before the new list's first track: Play and the end of a playing track start it
+                _currentTrackIndex = -1;
+                isPaused = false;
                 SetButtonState(_trackCollection.Count > 0);
             }
         }
