@@ -60,6 +60,15 @@ namespace Desktop.Tests
         }
 
         [Fact]
+        public void ListsPlaylistsAndAPlaylistsTracks()
+        {
+            var playlists = Wait<PlaylistCollection>(Service.EnumeratePlaylists);
+            Assert.Equal(new[] { "Morning", "Late Night" }, playlists.Playlists.Select(p => p.PlaylistTitle));
+            var tracks = Wait<TrackCollection>(done => Service.GetPlaylist(playlists.Playlists[1], done));
+            Assert.Equal(new[] { "Engine Room", "Salt and Rope" }, tracks.Tracks.Select(t => t.TrackTitle));
+        }
+
+        [Fact]
         public void ShuffleGivesEveryTrack()
         {
             var tracks = Wait<TrackCollection>(done => Service.GetPlaylist(new ShufflePlaylist(), done));

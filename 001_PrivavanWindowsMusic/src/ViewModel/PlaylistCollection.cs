@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace Privavan.Windows.Music.ViewModel
@@ -12,6 +13,9 @@ namespace Privavan.Windows.Music.ViewModel
         }
 
         #endregion
+
+        [JsonProperty(PropertyName = "playlistList")]
+        public List<Playlist> Playlists { get; set; }
 
         #region ICacheable implementation
 
