@@ -6,7 +6,7 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Web;
+using System.Net;
 using Newtonsoft.Json;
 
 namespace Privavan.WindowsPhone.Music
