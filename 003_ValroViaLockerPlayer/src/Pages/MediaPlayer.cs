@@ -11,7 +11,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Navigation;
 using System.Windows.Threading;
-using Microsoft.Xna.Framework.Media;
 using Privavan.WindowsPhone.Music.ViewModel;
 using Privavan.WindowsPhone.Music.ValroVia;
 using Privavan.WindowsPhone.Music;
