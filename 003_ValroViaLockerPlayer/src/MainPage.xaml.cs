@@ -19,13 +19,6 @@ namespace ValroVia.LockerPlayer
         {
             InitializeComponent();
 
-            credentials = new ValroViaCredentials
-            {
-                UserName = "demo.user@mail.example",
-                Password = "YOUR_PASSWORD"
-            };
-            SecurityProvider.SaveCredentials(credentials);
-
             Loaded += MainPage_Loaded;
             ToggleVisibility(true);
         }
