@@ -21,7 +21,8 @@ namespace ValroVia.LockerPlayer
             InitializePhoneApplication();
         }
 
-        // The settings are loaded at launch, and again after the app was tombstoned.
+        // The settings are loaded at launch, and again after the app was tombstoned, as are the
+        // stored credentials and token that every service call reads.
         private void Application_Launching(object sender, LaunchingEventArgs e)
         {
             SettingsProvider.Load();
@@ -31,6 +32,8 @@ namespace ValroVia.LockerPlayer
         {
             if (SettingsProvider.Settings == null)
                 SettingsProvider.Load();
+            if (SecurityProvider.Credentials == null)
+                SecurityProvider.RestoreCredentials();
         }
 
         // The settings the pages changed are saved when the app is left.

@@ -4,6 +4,8 @@ namespace Privavan.ValroVia
     using System.Windows;
     using System.Windows.Navigation;
     using Microsoft.Phone.Controls;
+    using Microsoft.Phone.Shell;
+    using Privavan.WindowsPhone.Music;
 
     public partial class App : Application
     {
@@ -17,6 +19,14 @@ namespace Privavan.ValroVia
             UnhandledException += Application_UnhandledException;
             InitializeComponent();
             InitializePhoneApplication();
+        }
+
+        // After the app was tombstoned, the stored credentials and token that every service call
+        // reads are restored.
+        private void Application_Activated(object sender, ActivatedEventArgs e)
+        {
+            if (SecurityProvider.Credentials == null)
+                SecurityProvider.RestoreCredentials();
         }
 
         private void RootFrame_NavigationFailed(object sender, NavigationFailedEventArgs e)

@@ -177,9 +177,11 @@ namespace Phone.Tests
             var loaded = (ValroViaCredentials)SecurityProvider.LoadCredentials();
             Assert.Equal("builder", loaded.Password);
 
-            SecurityProvider.SetCredentials(new ValroViaCredentials { UserName = "someone else" });
+            // resuming after tombstoning: the static credentials are gone, every call reads them
+            SecurityProvider.Credentials = null;
             SecurityProvider.RestoreCredentials();
             Assert.Equal("bob@mail.example", SecurityProvider.Credentials.UserName);
+            Assert.Equal("Engine Room", Wait<TrackCollection>(done => Service.GetAlbumTracks(new Album { AlbumId = "30" }, done)).Tracks.Single().TrackTitle);
 
             SecurityProvider.ClearCredentials();
             Assert.Null(SecurityProvider.LoadCredentials());
