@@ -299,6 +299,8 @@ namespace Privavan.ValroVia
             else
             {
                 isPaused = false;
+                play.Visibility = System.Windows.Visibility.Collapsed;
+                pause.Visibility = System.Windows.Visibility.Visible;
                 player.Play();
             }
         }
