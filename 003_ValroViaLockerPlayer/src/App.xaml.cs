@@ -21,8 +21,7 @@ namespace ValroVia.LockerPlayer
             InitializePhoneApplication();
         }
 
-        // The settings are loaded at launch, and again after the app was tombstoned, as are the
-        // stored credentials and token that every service call reads.
+        // The settings are loaded at launch, and again after the app was tombstoned.
         private void Application_Launching(object sender, LaunchingEventArgs e)
         {
             SettingsProvider.Load();
@@ -32,6 +31,7 @@ namespace ValroVia.LockerPlayer
         {
             if (SettingsProvider.Settings == null)
                 SettingsProvider.Load();
+            // Every service call reads the credentials and token, which tombstoning clears.
             if (SecurityProvider.Credentials == null)
                 SecurityProvider.RestoreCredentials();
         }
