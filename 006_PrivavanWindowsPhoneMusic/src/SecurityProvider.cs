@@ -1,15 +1,16 @@
 /*
  * Keeps the user's credentials and session token in static state and stores each as XML in its own
- * isolated-storage file. SetCredentials and SetAuthenticationTokens update the in-memory values
- * and raise their change events, with null as sender. SaveCredentials writes the credentials file
- * and then the token file, while setting a token writes only the token file. RestoreCredentials
- * reads both files back, and ClearCredentials deletes both.
+ * isolated-storage file, the credentials encrypted. SetCredentials and SetAuthenticationTokens
+ * update the in-memory values and raise their change events, with null as sender. SaveCredentials
+ * writes the credentials file and then the token file, while setting a token writes only the token
+ * file. RestoreCredentials reads both files back, and ClearCredentials deletes both.
  */
 using System;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
 using System.Windows;
 using Privavan.WindowsPhone.Music.ViewModel;
 using System.Xml.Serialization;
@@ -124,9 +125,9 @@ namespace Privavan.WindowsPhone.Music
         public static void SetAuthenticationTokens( AuthenticationToken token )
         {
             Token = token;
-            // IsAuthenticated becomes true on every call, including one with a null token. A null
-            // token is not saved, so the file keeps any earlier token.
-            IsAuthenticated = true;
+            // IsAuthenticated is true only while a token is held. A null token is not saved, so
+            // the file keeps any earlier token.
+            IsAuthenticated = token != null;
 
             if ( token != null )
                 SaveToken();
@@ -156,7 +157,18 @@ namespace Privavan.WindowsPhone.Music
                 using ( var fileStream = new IsolatedStorageFileStream( "_234124.store", System.IO.FileMode.OpenOrCreate, fileStore ) )
                 {
                     if ( fileStream.Length > 0 )
-                        data = (ValroViaCredentials)xml.Deserialize( fileStream );
+                    {
+                        byte[] stored = new BinaryReader( fileStream ).ReadBytes( (int)fileStream.Length );
+                        try
+                        {
+                            stored = ProtectedData.Unprotect( stored, null );
+                        }
+                        catch ( CryptographicException )
+                        {
+                            // a file saved before the credentials were encrypted holds the plain XML
+                        }
+                        data = (ValroViaCredentials)xml.Deserialize( new MemoryStream( stored ) );
+                    }
                 }
             }
             System.Diagnostics.Debug.WriteLine("Loaded Credentials");
@@ -195,35 +207,41 @@ namespace Privavan.WindowsPhone.Music
                     Type type = c.GetType();
                     XmlSerializer serializer = new XmlSerializer( type );
                     serializer.Serialize( ms, c );
+                    // The XML is encrypted for this user of this device before it is written.
+                    byte[] data = ProtectedData.Protect( ms.ToArray(), null );
+                    ms.SetLength( 0 );
+                    ms.Write( data, 0, data.Length );
                     ms.Seek( 0, SeekOrigin.Begin );
 
                     // CreateFile replaces any existing file, so each save overwrites the previous
                     // credentials.
-                    IsolatedStorageFileStream stream = file.CreateFile( "_234124.store" );
-                    if ( stream == null )
-                        throw new Exception();
-
-                    // Both sizes are 1 MiB, so the inner loop writes each chunk in a single Write.
-                    // For example, 3,000 bytes of XML give one Read of 3,000 and one Write, then a
-                    // Read of 0 ends the loop.
-                    int blockSize = 1024 * 1024;
-                    int bufferSize = 1024 * 1024;
-                    byte[] buffer = new byte[blockSize];
-
-                    while ( true )
+                    using ( IsolatedStorageFileStream stream = file.CreateFile( "_234124.store" ) )
                     {
-                        int count = ms.Read( buffer, 0, blockSize );
-                        if ( count <= 0 )
-                            break;
-                        int rCount = count;
-                        while ( rCount > 0 )
-                        {
-                            stream.Write( buffer, 0, Math.Min( rCount, bufferSize ) );
-                            rCount -= Math.Min( rCount, bufferSize );
-                        }
-                    }
+                        if ( stream == null )
+                            throw new Exception();
 
-                    stream.Close();
+                        // Both sizes are 1 MiB, so the inner loop writes each chunk in a single Write.
+                        // For example, 3,000 encrypted bytes give one Read of 3,000 and one Write, then a
+                        // Read of 0 ends the loop.
+                        int blockSize = 1024 * 1024;
+                        int bufferSize = 1024 * 1024;
+                        byte[] buffer = new byte[blockSize];
+
+                        while ( true )
+                        {
+                            int count = ms.Read( buffer, 0, blockSize );
+                            if ( count <= 0 )
+                                break;
+                            int rCount = count;
+                            while ( rCount > 0 )
+                            {
+                                stream.Write( buffer, 0, Math.Min( rCount, bufferSize ) );
+                                rCount -= Math.Min( rCount, bufferSize );
+                            }
+                        }
+
+                        stream.Close();
+                    }
                 }
             }
 
@@ -247,28 +265,30 @@ namespace Privavan.WindowsPhone.Music
 
                     // Copies the serialized token the same way SaveCredentials copies the
                     // credentials, overwriting the previous token file.
-                    IsolatedStorageFileStream stream = file.CreateFile( AUTH_TOKEN_FILE );
-                    if ( stream == null )
-                        throw new Exception();
-
-                    int blockSize = 1024 * 1024;
-                    int bufferSize = 1024 * 1024;
-                    byte[] buffer = new byte[blockSize];
-
-                    while ( true )
+                    using ( IsolatedStorageFileStream stream = file.CreateFile( AUTH_TOKEN_FILE ) )
                     {
-                        int count = ms.Read( buffer, 0, blockSize );
-                        if ( count <= 0 )
-                            break;
-                        int rCount = count;
-                        while ( rCount > 0 )
-                        {
-                            stream.Write( buffer, 0, Math.Min( rCount, bufferSize ) );
-                            rCount -= Math.Min( rCount, bufferSize );
-                        }
-                    }
+                        if ( stream == null )
+                            throw new Exception();
 
-                    stream.Close();
+                        int blockSize = 1024 * 1024;
+                        int bufferSize = 1024 * 1024;
+                        byte[] buffer = new byte[blockSize];
+
+                        while ( true )
+                        {
+                            int count = ms.Read( buffer, 0, blockSize );
+                            if ( count <= 0 )
+                                break;
+                            int rCount = count;
+                            while ( rCount > 0 )
+                            {
+                                stream.Write( buffer, 0, Math.Min( rCount, bufferSize ) );
+                                rCount -= Math.Min( rCount, bufferSize );
+                            }
+                        }
+
+                        stream.Close();
+                    }
                 }
             }
         }

@@ -75,30 +75,32 @@ namespace Privavan.WindowsPhone.Music
 
                 using (settingsStream)
                 {
-                    var fileStream = settingsFile.CreateFile(_fileName);
-                    if (fileStream == null)
-                        throw new Exception();
-
-                    var chunkSize = 1024*1024;
-                    var chunk = 1024*1024;
-                    var buffer = new byte[chunkSize];
-                            
-                    while (true)
+                    using (var fileStream = settingsFile.CreateFile(_fileName))
                     {
-                        int bytesRead = settingsStream.Read(buffer, 0, chunkSize);
-                        if (bytesRead <= 0)
-                        {
-                            break;
-                        }
-                        int leftBytes = bytesRead;
-                        while (leftBytes > 0)
-                        {
-                            fileStream.Write(buffer, 0, Math.Min(leftBytes, chunk));
-                            leftBytes -= Math.Min(leftBytes, chunk);
-                        }
-                    }
+                        if (fileStream == null)
+                            throw new Exception();
 
-                    fileStream.Close();
+                        var chunkSize = 1024*1024;
+                        var chunk = 1024*1024;
+                        var buffer = new byte[chunkSize];
+                            
+                        while (true)
+                        {
+                            int bytesRead = settingsStream.Read(buffer, 0, chunkSize);
+                            if (bytesRead <= 0)
+                            {
+                                break;
+                            }
+                            int leftBytes = bytesRead;
+                            while (leftBytes > 0)
+                            {
+                                fileStream.Write(buffer, 0, Math.Min(leftBytes, chunk));
+                                leftBytes -= Math.Min(leftBytes, chunk);
+                            }
+                        }
+
+                        fileStream.Close();
+                    }
                 }
             }
         }

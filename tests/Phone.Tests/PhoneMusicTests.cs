@@ -37,6 +37,9 @@ namespace Phone.Tests
                 new ValroViaCredentials { UserName = "alice@mail.example", Password = "nope" }, done));
             Assert.Equal(AuthenticationStatus.Failed, refused.Status);
             Assert.Equal("Invalid username or password.", refused.ErrorMessage);
+
+            SecurityProvider.SetAuthenticationTokens(null);
+            Assert.False(SecurityProvider.IsAuthenticated);
         }
 
         [Fact]
@@ -176,6 +179,15 @@ namespace Phone.Tests
             SecurityProvider.SaveCredentials(new ValroViaCredentials { UserName = "bob@mail.example", Password = "builder" });
             var loaded = (ValroViaCredentials)SecurityProvider.LoadCredentials();
             Assert.Equal("builder", loaded.Password);
+            using (var store = IsolatedStorageFile.GetUserStoreForApplication())
+            {
+                using (var reader = new StreamReader(store.OpenFile("_234124.store", FileMode.Open)))
+                    Assert.DoesNotContain("builder", reader.ReadToEnd());
+                // a file saved before encryption holds the plain XML and still loads
+                using (var writer = new StreamWriter(store.CreateFile("_234124.store")))
+                    new System.Xml.Serialization.XmlSerializer(typeof(ValroViaCredentials)).Serialize(writer, new ValroViaCredentials { UserName = "bob@mail.example" });
+            }
+            Assert.Equal("bob@mail.example", ((ValroViaCredentials)SecurityProvider.LoadCredentials()).UserName);
 
             // resuming after tombstoning: the static credentials are gone, every call reads them
             SecurityProvider.Credentials = null;

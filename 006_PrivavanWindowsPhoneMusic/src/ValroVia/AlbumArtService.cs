@@ -34,13 +34,15 @@ namespace Privavan.WindowsPhone.Music.ValroVia
             var builder = new List<string>();
 
             parameters.Remove(Constants.Output);
+            // the album id is the path segment, so it leaves the query
+            var album = parameters.Remove(Constants.ParameterAlbum);
 
             foreach (var key in parameters.Keys)
             {
                 builder.Add(string.Format("{0}={1}",key,parameters.GetParameter(key)));
             }
           
-            return url + operation + "/" + parameters.Remove(Constants.ParameterAlbum) + "?" + string.Join("&", builder.ToArray());
+            return url + operation + "/" + album + "?" + string.Join("&", builder.ToArray());
         }
 
     }
