@@ -6,7 +6,7 @@ namespace Privavan.Windows.Music
 		{
 			if (instace == null)
 			{
-				throw new System.ArgumentNullException("Instance was null.");
+				throw new System.ArgumentNullException("instace", "Instance was null.");
 			}
 		}
 	}

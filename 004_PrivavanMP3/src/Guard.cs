@@ -11,7 +11,7 @@ namespace Privavan.MP3
         public static void IsNotNull(object instace)
         {
             if (instace == null)
-                throw new ArgumentNullException("Instance was null.");
+                throw new ArgumentNullException("instace", "Instance was null.");
         }
     }
 }

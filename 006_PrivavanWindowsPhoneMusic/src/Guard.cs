@@ -17,7 +17,7 @@ namespace Privavan.WindowsPhone.Music
         {
             if (instace == null)
             {
-                throw new ArgumentNullException("Instance was null.");
+                throw new ArgumentNullException("instace", "Instance was null.");
             }
         }
     }

@@ -1,5 +1,6 @@
 using System.Linq;
 using Privavan.MP3;
+using Privavan.MP3.ValroVia;
 using Privavan.MP3.ViewModel;
 using Xunit;
 using static Desktop.Tests.LocalServer;
@@ -25,6 +26,10 @@ namespace Desktop.Tests
         {
             Assert.Equal(1, token.Status);
             Assert.Equal("bob@mail.example", token.UserName);
+
+            var carol = Wait<AuthenticationToken>(done => Service.Authenticate(
+                new ValroViaCredentials { UserName = "carol@mail.example", Password = "rock & roll" }, done));
+            Assert.Equal(1, carol.Status);
         }
 
         [Fact]
@@ -32,6 +37,17 @@ namespace Desktop.Tests
         {
             var artists = Wait<ArtistCollection>(Service.EnumerateArtists);
             Assert.Equal("2 Tracks", artists.Artists.Single(a => a.ArtistName == "Mira Stone").DisplayMessage2);
+
+            // a refused request still calls back, with no result
+            SecurityProvider.SetAuthenticationTokens(new AuthenticationToken { Status = 1, SessionID = "expired" });
+            Assert.Null(Wait<ArtistCollection>(Service.EnumerateArtists));
+        }
+
+        [Fact]
+        public void AnEndpointWithoutParametersNamesItsOperation()
+        {
+            var uri = new LockerDataService<ArtistCollection>().CreateServiceEndpoint(LockerDataOperations.lockerData, new ServiceParameters());
+            Assert.Equal("/api/v1/lockerData", uri.AbsolutePath);
         }
 
         [Fact]

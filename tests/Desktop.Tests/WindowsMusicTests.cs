@@ -33,6 +33,9 @@ namespace Desktop.Tests
                 new ValroViaCredentials { UserName = "alice@mail.example", Password = "wrong" }, done));
             Assert.Equal(0, refused.Status);
             Assert.Equal("Invalid username or password.", refused.ErrorMessage);
+
+            Assert.Equal(1, Wait<AuthenticationToken>(done => Service.Authenticate(
+                new ValroViaCredentials { UserName = "carol@mail.example", Password = "rock & roll" }, done)).Status);
         }
 
         [Fact]
@@ -160,6 +163,10 @@ namespace Desktop.Tests
             count = Server.RequestCount;
             Assert.Empty(Wait<AlbumCollection>(done => Service.GetArtistAlbums(nobody, done)).Albums);
             Assert.Equal(count + 1, Server.RequestCount);
+
+            // a refused request still calls back, with no result
+            SecurityProvider.SetAuthenticationTokens(new AuthenticationToken { Status = 1, SessionID = "expired" });
+            Assert.Null(Wait<AlbumCollection>(done => Service.GetArtistAlbums(mira, done)));
         }
     }
 }

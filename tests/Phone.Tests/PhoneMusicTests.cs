@@ -40,6 +40,9 @@ namespace Phone.Tests
 
             SecurityProvider.SetAuthenticationTokens(null);
             Assert.False(SecurityProvider.IsAuthenticated);
+
+            Assert.Equal(AuthenticationStatus.Success, Wait<AuthenticationToken>(done => Service.Authenticate(
+                new ValroViaCredentials { UserName = "carol@mail.example", Password = "rock & roll" }, done)).Status);
         }
 
         [Fact]

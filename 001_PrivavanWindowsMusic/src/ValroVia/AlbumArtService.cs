@@ -23,6 +23,8 @@ namespace Privavan.Windows.Music.ValroVia
             List<string> nvalues = new List<string>();
             // exclude alt output type as it is no supported
             parameters.Remove(Constants.Output);
+            // the album id is the path segment, so it leaves the query
+            var album = parameters.Remove(Constants.ParameterAlbum);
             foreach (var key in parameters.Keys)
             {
                 nvalues.Add(string.Format("{0}={1}", key, parameters.GetParameter(key)));
@@ -30,7 +32,7 @@ namespace Privavan.Windows.Music.ValroVia
             if (parameters == null || !parameters.Keys.Any())
                 return url;
             else
-                return string.Format("{0}{1}/{2}?{3}", url, operation, parameters.Remove(Constants.ParameterAlbum), string.Join("&", nvalues.ToArray()));
+                return string.Format("{0}{1}/{2}?{3}", url, operation, album, string.Join("&", nvalues.ToArray()));
         }
     }
 }

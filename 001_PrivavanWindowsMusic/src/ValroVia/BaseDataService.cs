@@ -39,17 +39,19 @@ namespace Privavan.Windows.Music.ValroVia
 		{
 			if (e.UserState != null)
 			{
+				// A failed or cancelled download has no result; it is handed on as an empty reply.
+				var reply = e.Error == null && !e.Cancelled ? e.Result : string.Empty;
 				var jconfigLogging = ConfigurationManager.AppSettings["debug"];
 				if (!string.IsNullOrEmpty(jconfigLogging) && string.Compare(jconfigLogging, "true", true) == 0)
 				{
 					using (var sw = new StreamWriter("JSON.txt", true))
 					{
-						sw.WriteLine(e.Result.Replace("}", "}" + Environment.NewLine));
+						sw.WriteLine(reply.Replace("}", "}" + Environment.NewLine));
 						sw.Close();
 					}
 				}
 				
-				var result = DeserializeResult(e.Result);
+				var result = DeserializeResult(reply);
 
 				var callbackInfo = (Tuple<object, object>)e.UserState;
 
@@ -82,7 +84,7 @@ namespace Privavan.Windows.Music.ValroVia
 			var parameterStrings = new System.Collections.Generic.List<string>();
 			foreach (var key in parameters.Keys)
 			{
-				parameterStrings.Add(string.Format("{0}={1}", key, parameters.GetParameter(key)));
+				parameterStrings.Add(string.Format("{0}={1}", key, WebUtility.UrlEncode(parameters.GetParameter(key))));
 			}
 
 			return url + operation + "?" + string.Join("&", parameterStrings.ToArray());

@@ -11,7 +11,7 @@ namespace Privavan.Windows.Music.ValroVia
 
 		protected override string BaseUrl
 		{
-			get { return "http://ws.valrovia.com/api/v1/"; }
+			get { return "https://ws.valrovia.com/api/v1/"; }
 		}
 	}
 }

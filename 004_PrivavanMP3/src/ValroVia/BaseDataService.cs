@@ -34,7 +34,8 @@ namespace Privavan.MP3.ValroVia
     {
       if (e.UserState != null)
       {
-        object result = this.DeserializeResult(e.Result);
+        // A failed or cancelled download has no result; it is handed on as an empty reply.
+        object result = this.DeserializeResult(e.Error == null && !e.Cancelled ? e.Result : string.Empty);
         MethodInfo invokeMethod = e.UserState.GetType().GetMethod("Invoke");
         invokeMethod.Invoke(e.UserState, new object[] { result });
       }
@@ -42,13 +43,13 @@ namespace Privavan.MP3.ValroVia
 
     protected virtual string AppendParametersToUrl(string url, string operation, Dictionary<string, string> parameters)
     {
-      List<string> formattedParameters = new List<string>();
-      foreach (string key in parameters.Keys)
-        formattedParameters.Add(string.Format("{0}={1}", key, parameters[key]));
-
       bool hasParameters = parameters != null && parameters.Keys.Count > 0;
       if (!hasParameters)
-        return url;
+        return url + operation;
+
+      List<string> formattedParameters = new List<string>();
+      foreach (string key in parameters.Keys)
+        formattedParameters.Add(string.Format("{0}={1}", key, WebUtility.UrlEncode(parameters[key])));
 
       return url + operation + "?" + string.Join("&", formattedParameters.ToArray());
     }

@@ -25,12 +25,12 @@ namespace Privavan.MP3.ValroVia
       foreach (string key in parameters.Keys)
         formattedParameters.Add(string.Format("{0}={1}", key, parameters[key]));
 
-      bool hasParameters = parameters != null && parameters.Keys.Count > 0;
-      if (!hasParameters)
-        return url;
-
       if (!string.IsNullOrEmpty(ext))
         formattedParameters.Add("ext=.mp3");
+
+      bool hasParameters = formattedParameters.Count > 0;
+      if (!hasParameters)
+        return url + operation + "/" + trackId;
 
       return url + operation + "/" + trackId + "?" + string.Join("&", formattedParameters.ToArray());
     }

@@ -67,7 +67,7 @@ namespace Privavan.WindowsPhone.Music.ValroVia
             var parameterList = new List<string>();
             foreach (var key in parameters.Keys)
             {
-                parameterList.Add(string.Format("{0}={1}", key, parameters.GetParameter(key)));
+                parameterList.Add(string.Format("{0}={1}", key, HttpUtility.UrlEncode(parameters.GetParameter(key))));
             }
 
             return url + operation + "?" + string.Join("&", parameterList.ToArray());
