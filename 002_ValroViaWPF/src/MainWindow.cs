@@ -87,10 +87,16 @@ namespace ValroVia.WPF
                 dialog.ShowInTaskbar = true;
                 dialog.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
 
-                if (dialog.ShowDialog().HasValue)
+                if (dialog.ShowDialog() == true)
                 {
                     credentials = (ValroViaCredentials)dialog.SelectedCredentials;
                     SecurityProvider.SaveCredentials(credentials);
+                }
+                else
+                {
+                    // a cancelled dialog leaves nothing to sign in with
+                    Close();
+                    return;
                 }
             }
 
