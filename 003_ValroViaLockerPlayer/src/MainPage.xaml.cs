@@ -52,6 +52,7 @@ namespace ValroVia.LockerPlayer
 
             if (NetworkInterface.GetIsNetworkAvailable())
             {
+                credControl.Saved -= credControl_Saved;
                 credControl.Saved += credControl_Saved;
 
                 artistList.SelectionChanged -= artistList_SelectionChanged;

@@ -78,6 +78,7 @@ namespace Privavan.ValroVia
             // touched.
             if (NetworkInterface.GetIsNetworkAvailable())
             {
+                this.credControl.Saved -= new EventHandler<UserControls.CredentialsEventArgs>(credControl_Saved);
                 this.credControl.Saved += new EventHandler<UserControls.CredentialsEventArgs>(credControl_Saved);
                 // Shuffle stays hidden until an artist list arrives and ToggleShuffleVisibility
                 // decides.

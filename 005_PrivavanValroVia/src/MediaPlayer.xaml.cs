@@ -180,9 +180,12 @@ namespace Privavan.ValroVia
                 // CASE: We have an album to play
                 MusicServiceFactory.Instance.GetAlbumTracks(SelectedAlbum, tracks =>
                  {
-                     // CASE: Success, assign list of tracks and play the first one
+                     // CASE: Success, assign list of tracks and play the first one, if any
                      TrackCollection = tracks.Tracks;
-                     PlayFirstSong();
+                     if (TrackCollection.Any())
+                         PlayFirstSong();
+                     else
+                         status.Text = "Found no songs.";
                  });
             }
         }
@@ -324,13 +327,20 @@ namespace Privavan.ValroVia
 
         public void Next()
         {
+            // the list's own handler would play the newly selected track as well
+            listTracks.SelectionChanged -= new System.Windows.Controls.SelectionChangedEventHandler(listTracks_SelectionChanged);
             CurrentTrackIndex = CurrentTrackIndex + 1;
+            listTracks.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(listTracks_SelectionChanged);
+            isPaused = false;
             Play();
         }
 
         public void Previous()
         {
+            listTracks.SelectionChanged -= new System.Windows.Controls.SelectionChangedEventHandler(listTracks_SelectionChanged);
             CurrentTrackIndex = CurrentTrackIndex - 1;
+            listTracks.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(listTracks_SelectionChanged);
+            isPaused = false;
             Play();
         }
 
@@ -377,6 +387,10 @@ namespace Privavan.ValroVia
 
         private void player_MediaOpened(object sender, RoutedEventArgs e)
         {
+            // the seek bar follows the position over the whole track
+            if (player.NaturalDuration.HasTimeSpan)
+                seekBar.Maximum = player.NaturalDuration.TimeSpan.TotalSeconds;
+            timer.Start();
             if (!IsFirstPlay)
             {
                 status.Text = "Playing " + CurrentTrack.ArtistName + " - " + CurrentTrack.TrackTitle;

@@ -125,7 +125,16 @@ namespace ValroVia.LockerPlayer.Pages
             {
                 MusicServiceFactory.Instance.GetAlbumTracks(SelectedAlbum, delegate(TrackCollection tracks) {
                     this.TrackCollection = tracks.Tracks;
-                    this.PlayFirstSong();
+                    if (this.TrackCollection.Any())
+                    {
+                        this.PlayFirstSong();
+                    }
+                    else
+                    {
+                        this.status.Text = "Found no songs.";
+                        this.progress1.IsIndeterminate = false;
+                        this.SetButtonState(false);
+                    }
                 });
             }
             else if (SelectedPlaylist != null)
@@ -315,22 +324,29 @@ namespace ValroVia.LockerPlayer.Pages
 
         public void Next()
         {
+            // the list's own handler would play the newly selected track as well
+            listTracks.SelectionChanged -= new SelectionChangedEventHandler(listTracks_SelectionChanged);
             CurrentTrackIndex += 1;
 
             if (!(CurrentTrackIndex < TrackCollection.Count))
                 CurrentTrackIndex = 0;
+            listTracks.SelectionChanged += new SelectionChangedEventHandler(listTracks_SelectionChanged);
 
+            isPaused = false;
             timer.Stop();
             Play();
         }
 
         public void Previous()
         {
+            listTracks.SelectionChanged -= new SelectionChangedEventHandler(listTracks_SelectionChanged);
             CurrentTrackIndex -= 1;
 
             if (!(CurrentTrackIndex > 0))
                 CurrentTrackIndex = 0;
+            listTracks.SelectionChanged += new SelectionChangedEventHandler(listTracks_SelectionChanged);
 
+            isPaused = false;
             timer.Stop();
             Play();
         }
@@ -376,7 +392,7 @@ namespace ValroVia.LockerPlayer.Pages
                 TimeSpan ts = player.NaturalDuration.TimeSpan;
                 seekBar.Maximum = ts.TotalSeconds;
                 seekBar.SmallChange = 1;
-                seekBar.LargeChange = Math.Min(10, ts.Seconds / 10);
+                seekBar.LargeChange = Math.Min(10, ts.TotalSeconds / 10);
             }
 
             if (!IsFirstPlay)

@@ -76,9 +76,8 @@ namespace ValroVia.LockerPlayer.Pages
             }
         }
         /// <summary>
-        /// Looks up the track by TrackId and calls Play on the first match only. Play streams
-        /// SelectedTrack, which this method leaves unchanged, and a track not in TrackCollection
-        /// does nothing.
+        /// Looks up the track by TrackId, makes the first match SelectedTrack and calls Play, which
+        /// streams SelectedTrack. A track not in TrackCollection does nothing.
         /// </summary>
         public void PlayTrack(Track track)
         {
@@ -86,6 +85,7 @@ namespace ValroVia.LockerPlayer.Pages
             {
                 if (TrackCollection[i].TrackId == track.TrackId)
                 {
+                    SelectedTrack = TrackCollection[i];
                     Play();
                     break;
                 }
@@ -291,9 +291,9 @@ namespace ValroVia.LockerPlayer.Pages
                 TimeSpan ts = player.NaturalDuration.TimeSpan;
                 seekBar.Maximum = ts.TotalSeconds;
                 seekBar.SmallChange = 1.0d;
-                // ts.Seconds is the seconds part of the duration (0–59), divided as an integer, so
-                // a 2:35 track gives Math.Min(10, 35 / 10) = 3.
-                seekBar.LargeChange = Math.Min(10, ts.Seconds / 10);
+                // A tenth of the whole duration, at most 10 seconds: a 2:35 track gives 10, a 0:35
+                // one 3.5.
+                seekBar.LargeChange = Math.Min(10, ts.TotalSeconds / 10);
             }
          
             if (!IsFirstPlay)
