@@ -2,11 +2,11 @@ namespace Privavan.Windows.Music
 {
 	public static class Guard
 	{
-		public static void IsNotNull(object instace)
+		public static void IsNotNull(object instance)
 		{
-			if (instace == null)
+			if (instance == null)
 			{
-				throw new System.ArgumentNullException("instace", "Instance was null.");
+				throw new System.ArgumentNullException("instance", "Instance was null.");
 			}
 		}
 	}

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Net;
 using Newtonsoft.Json;
 
-using Music = Privavan.Windows.Music;
-
 namespace Privavan.Windows.Music
 {
     public class ValroViaMusicService : IMusicService
@@ -128,9 +126,6 @@ namespace Privavan.Windows.Music
 
         public void GetArtistAlbums(ViewModel.Artist artist, Action<ViewModel.AlbumCollection> callback)
         {
-            // Create the web client
-            WebClient client = new WebClient();
-
             // Create the parameters
             var parameters = new ValroVia.DataServiceParameters();
             parameters.ServiceType = ValroVia.ServiceTypes.album;
@@ -148,9 +143,6 @@ namespace Privavan.Windows.Music
 
         public void GetAlbumTracks(ViewModel.Album album, Action<ViewModel.TrackCollection> callback)
         {
-            // Create the web client
-            WebClient client = new WebClient();
-
             // Create the parameters
             var parameters = new ValroVia.DataServiceParameters();
             parameters.ServiceType = ValroVia.ServiceTypes.track;

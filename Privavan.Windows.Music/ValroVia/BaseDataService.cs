@@ -41,8 +41,8 @@ namespace Privavan.Windows.Music.ValroVia
 			{
 				// A failed or cancelled download has no result; it is handed on as an empty reply.
 				var reply = e.Error == null && !e.Cancelled ? e.Result : string.Empty;
-				var jconfigLogging = ConfigurationManager.AppSettings["debug"];
-				if (!string.IsNullOrEmpty(jconfigLogging) && string.Compare(jconfigLogging, "true", true) == 0)
+				var debugSetting = ConfigurationManager.AppSettings["debug"];
+				if (!string.IsNullOrEmpty(debugSetting) && string.Compare(debugSetting, "true", true) == 0)
 				{
 					using (var sw = new StreamWriter("JSON.txt", true))
 					{

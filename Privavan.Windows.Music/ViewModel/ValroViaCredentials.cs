@@ -16,12 +16,12 @@ namespace Privavan.Windows.Music.ViewModel
         
         public NetworkCredential GetCredential(Uri uri, string authType)
         {
-            NetworkCredential o = new NetworkCredential();
-            o.Domain = this.Token;
-            o.UserName = this.UserName;
-            o.Password = this.Password;
+            NetworkCredential credential = new NetworkCredential();
+            credential.Domain = this.Token;
+            credential.UserName = this.UserName;
+            credential.Password = this.Password;
 
-            return o;
+            return credential;
         }
     }
 }
