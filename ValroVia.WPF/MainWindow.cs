@@ -89,7 +89,7 @@ namespace ValroVia.WPF
 
                 if (dialog.ShowDialog() == true)
                 {
-                    credentials = (ValroViaCredentials)dialog.SelectedCredentials;
+                    credentials = dialog.SelectedCredentials;
                     SecurityProvider.SaveCredentials(credentials);
                 }
                 else
@@ -106,9 +106,9 @@ namespace ValroVia.WPF
             MusicServiceFactory.Instance.Authenticate(credentials, delegate(AuthenticationToken token)
             {
                 SecurityProvider.SetAuthenticationTokens(token);
-                MusicServiceFactory.Instance.EnumerateArtists(delegate(ArtistCollection tracks)
+                MusicServiceFactory.Instance.EnumerateArtists(delegate(ArtistCollection artists)
                 {
-                    this.listArtists.DataContext = tracks.Artists;
+                    this.listArtists.DataContext = artists.Artists;
                     this.Cursor = Cursors.Arrow;
                     mediaPlayer1.SetProgressBar(false);
                 });
@@ -140,9 +140,9 @@ namespace ValroVia.WPF
             ResetSelections();
 
             var artist = this.listArtists.SelectedItem as Artist;
-            MusicServiceFactory.Instance.GetArtistAlbums(artist, delegate(AlbumCollection tracks)
+            MusicServiceFactory.Instance.GetArtistAlbums(artist, delegate(AlbumCollection albums)
             {
-                this.listAlbums.DataContext = tracks.Albums;
+                this.listAlbums.DataContext = albums.Albums;
                 this.Cursor = Cursors.Arrow;
                 mediaPlayer1.SetProgressBar(false);
             });
@@ -193,17 +193,16 @@ namespace ValroVia.WPF
         private void SetDisplayBackground(Track track)
         {
             albumArt.Source = null;
-            ImageBrush brush = null;
 
-            var credentials = new Privavan.Windows.Amazon.AmazonCredentials();
-            var artLocation = Privavan.Windows.Amazon.AlbumArtService.Locate(credentials, track.AlbumTitle, track.ArtistName);
+            var amazonCredentials = new Privavan.Windows.Amazon.AmazonCredentials();
+            var artLocation = Privavan.Windows.Amazon.AlbumArtService.Locate(amazonCredentials, track.AlbumTitle, track.ArtistName);
             BitmapImage background;
             if (string.IsNullOrEmpty(artLocation.LargeUrl))
                 background = AlbumArtResource.Load(new Album() { AlbumId = track.AlbumId }, AlbumArtSizeOptions.medium);
             else
                 background = AlbumArtResource.Load(artLocation.LargeUrl);
 
-                brush = new ImageBrush(background);
+            var brush = new ImageBrush(background);
             brush.Opacity = 0.2;
             brush.Stretch = Stretch.Fill;
             rightGrid.Background = brush;
@@ -240,9 +239,9 @@ namespace ValroVia.WPF
         {
             mediaPlayer1.SetProgressBar(true);
 
-            MusicServiceFactory.Instance.EnumerateArtists(delegate(ArtistCollection tracks)
+            MusicServiceFactory.Instance.EnumerateArtists(delegate(ArtistCollection artists)
             {
-                this.listArtists.DataContext = tracks.Artists;
+                this.listArtists.DataContext = artists.Artists;
                 this.Cursor = Cursors.Arrow;
                 mediaPlayer1.SetProgressBar(false);
             });
