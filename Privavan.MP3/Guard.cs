@@ -7,11 +7,11 @@ namespace Privavan.MP3
         /// <summary>
         /// Provides guarding mechanism for testing objects for null values.
         /// </summary>
-        /// <param name="instace">Instance of an object being tested.</param>
-        public static void IsNotNull(object instace)
+        /// <param name="instance">Instance of an object being tested.</param>
+        public static void IsNotNull(object instance)
         {
-            if (instace == null)
-                throw new ArgumentNullException("instace", "Instance was null.");
+            if (instance == null)
+                throw new ArgumentNullException("instance", "Instance was null.");
         }
     }
 }

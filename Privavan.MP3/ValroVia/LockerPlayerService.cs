@@ -10,7 +10,7 @@ namespace Privavan.MP3.ValroVia
 	{
     protected override string AppendParametersToUrl(string url, string operation, Dictionary<string, string> parameters)
     {
-      string trackId = parameters["fileKey"];
+      string fileKey = parameters["fileKey"];
       parameters.Remove("fileKey");
 
       string ext = "";
@@ -30,9 +30,9 @@ namespace Privavan.MP3.ValroVia
 
       bool hasParameters = formattedParameters.Count > 0;
       if (!hasParameters)
-        return url + operation + "/" + trackId;
+        return url + operation + "/" + fileKey;
 
-      return url + operation + "/" + trackId + "?" + string.Join("&", formattedParameters.ToArray());
+      return url + operation + "/" + fileKey + "?" + string.Join("&", formattedParameters.ToArray());
     }
 	}
 }
