@@ -38,12 +38,12 @@ namespace Privavan.WindowsPhone.Music
             }
         }
 
-        private WebClient clinet;
+        private WebClient client;
 
         public AsynchStreamLoader()
         {
-            clinet = new WebClient();
-            clinet.OpenReadCompleted += new OpenReadCompletedEventHandler( client_OpenReadCompleted );
+            client = new WebClient();
+            client.OpenReadCompleted += new OpenReadCompletedEventHandler( client_OpenReadCompleted );
         }
 
         public void GetStream( Uri uri )
@@ -53,7 +53,7 @@ namespace Privavan.WindowsPhone.Music
                 // Every call uses the same WebClient, so a second GetStream while a read is still
                 // running throws. The catch below drops that exception, and StreamReady is not
                 // raised for that call.
-                clinet.OpenReadAsync(uri);
+                client.OpenReadAsync(uri);
 
             }
             catch ( Exception )

@@ -22,15 +22,15 @@ namespace Privavan.WindowsPhone.Music
 
         private List<Album> CreateAlbumList()
         {            
-            List<Album> artists = new List<Album>();
-            Enumerable.Range(0, 5).ToList().ForEach(x => artists.Add(new Album
+            List<Album> albums = new List<Album>();
+            Enumerable.Range(0, 5).ToList().ForEach(x => albums.Add(new Album
             {
                 AlbumId = Guid.NewGuid().ToString(), 
                 TrackCount ="10", AlbumTitle = "Awesome Album", HasArt = 0, AlbumSize = 323232232, ArtistId = Guid.NewGuid().ToString(), ArtistName = "Awesome"
             }));
 
             
-            return artists;
+            return albums;
         }
 
         private List<Track> CreateTrackList()
@@ -47,13 +47,13 @@ namespace Privavan.WindowsPhone.Music
         private List<Playlist> CreatePlaylist()
         {
 
-            List<Playlist> pl = new List<Playlist>();
-            Enumerable.Range(0, 10).ToList().ForEach(x => pl.Add(new Playlist
+            List<Playlist> playlists = new List<Playlist>();
+            Enumerable.Range(0, 10).ToList().ForEach(x => playlists.Add(new Playlist
             {
                 Title = "Playlist " + x
             }));
 
-            return pl;
+            return playlists;
         }
 
         #region IMusicService Members

@@ -30,7 +30,7 @@ namespace Privavan.WindowsPhone.Music
         {
             try
             {
-                return dataCache[key] != null ? true : false;
+                return dataCache[key] != null;
             } catch
             {
                 return false;

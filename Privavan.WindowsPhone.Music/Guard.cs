@@ -12,12 +12,12 @@ namespace Privavan.WindowsPhone.Music
         /// <summary>
         /// Ensures the instance is not null.
         /// </summary>
-        /// <param name="instace">The instace to guard.</param>
-        public static void IsNotNull(object instace)
+        /// <param name="instance">The instance to guard.</param>
+        public static void IsNotNull(object instance)
         {
-            if (instace == null)
+            if (instance == null)
             {
-                throw new ArgumentNullException("instace", "Instance was null.");
+                throw new ArgumentNullException("instance", "Instance was null.");
             }
         }
     }

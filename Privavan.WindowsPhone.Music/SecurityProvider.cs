@@ -66,9 +66,9 @@ namespace Privavan.WindowsPhone.Music
             // Restored credentials go through SetCredentials, so Credentials is filled and
             // CredentialsChanged fires. An empty or missing file returns null and leaves the
             // current credentials alone.
-            ICredentials oldC = LoadCredentials();
-            if ( oldC != null )
-                SetCredentials( oldC );
+            ICredentials storedCredentials = LoadCredentials();
+            if ( storedCredentials != null )
+                SetCredentials( storedCredentials );
 
             // The token is assigned directly rather than through SetAuthenticationTokens.
             // TokenChanged is therefore not raised and IsAuthenticated is not set, and a missing
@@ -109,10 +109,9 @@ namespace Privavan.WindowsPhone.Music
             _Credentials = credentials;
 
             // empty uri just allows this to pass through the NetworkCredential set
-            Credentials = (NetworkCredential)_Credentials.GetCredential( null, "" );
+            Credentials = _Credentials.GetCredential( null, "" );
 
-            // The event carries the cast NetworkCredential, not the object passed in. If
-            // GetCredential returns another type, the cast above throws and no event is raised.
+            // The event carries the NetworkCredential, not the object passed in.
             if ( CredentialsChanged != null )
                 CredentialsChanged( null, new SecurityProviderEventArgs<ICredentials>()
                 {
@@ -196,17 +195,17 @@ namespace Privavan.WindowsPhone.Music
         #endregion
 
         #region SaveCredentials Method
-        public static void SaveCredentials( ICredentials c )
+        public static void SaveCredentials( ICredentials credentials )
         {
             using ( var file = IsolatedStorageFile.GetUserStoreForApplication() )
             {
                 using ( MemoryStream ms = new MemoryStream() )
                 {
-                    // The serializer is built from c's runtime type, so members of a derived type
-                    // are written to the XML.
-                    Type type = c.GetType();
+                    // The serializer is built from the credentials' runtime type, so members of a
+                    // derived type are written to the XML.
+                    Type type = credentials.GetType();
                     XmlSerializer serializer = new XmlSerializer( type );
-                    serializer.Serialize( ms, c );
+                    serializer.Serialize( ms, credentials );
                     // The XML is encrypted for this user of this device before it is written.
                     byte[] data = ProtectedData.Protect( ms.ToArray(), null );
                     ms.SetLength( 0 );
@@ -232,11 +231,11 @@ namespace Privavan.WindowsPhone.Music
                             int count = ms.Read( buffer, 0, blockSize );
                             if ( count <= 0 )
                                 break;
-                            int rCount = count;
-                            while ( rCount > 0 )
+                            int remaining = count;
+                            while ( remaining > 0 )
                             {
-                                stream.Write( buffer, 0, Math.Min( rCount, bufferSize ) );
-                                rCount -= Math.Min( rCount, bufferSize );
+                                stream.Write( buffer, 0, Math.Min( remaining, bufferSize ) );
+                                remaining -= Math.Min( remaining, bufferSize );
                             }
                         }
 
@@ -279,11 +278,11 @@ namespace Privavan.WindowsPhone.Music
                             int count = ms.Read( buffer, 0, blockSize );
                             if ( count <= 0 )
                                 break;
-                            int rCount = count;
-                            while ( rCount > 0 )
+                            int remaining = count;
+                            while ( remaining > 0 )
                             {
-                                stream.Write( buffer, 0, Math.Min( rCount, bufferSize ) );
-                                rCount -= Math.Min( rCount, bufferSize );
+                                stream.Write( buffer, 0, Math.Min( remaining, bufferSize ) );
+                                remaining -= Math.Min( remaining, bufferSize );
                             }
                         }
 

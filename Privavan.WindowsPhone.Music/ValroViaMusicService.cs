@@ -68,14 +68,12 @@ namespace Privavan.WindowsPhone.Music
 
         public void GetArtistAlbums(Artist artist, Action<AlbumCollection> callback)
         {
-            var client = new WebClient();
             var dataService = new LockerDataService<AlbumCollection>();
             var serviceUri = dataService.CreateServiceEndpoint(LockerDataOperations.lockerData, new DataServiceParameters { ServiceType = ServiceTypes.album, ArtistServiceKey = artist.ArtistId });
             dataService.InvokeAsynch(serviceUri, callback);
         }
         public void GetAlbumTracks(Album album, Action<TrackCollection> callback)
         {
-            var client = new WebClient();
             var dataService = new LockerDataService<TrackCollection>();
             var serviceUri = dataService.CreateServiceEndpoint(LockerDataOperations.lockerData, new DataServiceParameters { ServiceType = ServiceTypes.track, AlbumServiceKey = album.AlbumId });
             dataService.InvokeAsynch(serviceUri, callback);
@@ -100,7 +98,6 @@ namespace Privavan.WindowsPhone.Music
     
         public void GetPlaylist(Playlist playlist, Action<TrackCollection> callback)
         {
-            var client = new WebClient();
             var dataService = new LockerDataService<TrackCollection>();
             var serviceUri = dataService.CreateServiceEndpoint(LockerDataOperations.lockerData, new DataServiceParameters { ServiceType = ServiceTypes.track, PlaylistServiceKey = playlist.PlaylistId });
             dataService.InvokeAsynch(serviceUri, callback);

@@ -43,7 +43,7 @@ namespace Privavan.WindowsPhone.Music.ValroVia
             {
                 return new AuthenticationToken
                     {
-                        Status = 0 
+                        Status = AuthenticationStatus.Failed
                     };
             }
         }

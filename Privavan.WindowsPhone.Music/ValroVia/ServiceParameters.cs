@@ -312,7 +312,7 @@ namespace Privavan.WindowsPhone.Music.ValroVia
         public LockerStatParameters()
         {
             SetParameter(Constants.Filter, "recently_played");
-            SetParameter(Constants.Type, "track");
+            SetParameter(Constants.Type, Constants.TrackType);
             OutputType = OutputTypes.json;
         }
     }
