@@ -7,8 +7,8 @@ namespace ValroVia.LockerPlayer
 	/// </summary>
 	public class ResourceProvider
 	{
-      private static LocalizedStrings resource1 = new LocalizedStrings();
-      public LocalizedStrings Strings { get { return resource1; } }
+      private static LocalizedStrings strings = new LocalizedStrings();
+      public LocalizedStrings Strings { get { return strings; } }
 	}
 }
 

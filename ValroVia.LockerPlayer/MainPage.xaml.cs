@@ -23,7 +23,7 @@ namespace ValroVia.LockerPlayer
             ToggleVisibility(true);
         }
 
-        ShellTileUpdateService s = new ShellTileUpdateService();
+        ShellTileUpdateService tileUpdateService = new ShellTileUpdateService();
 
         private void ToggleVisibility(Boolean visible)
         {
@@ -99,7 +99,7 @@ namespace ValroVia.LockerPlayer
                 else if (result == MessageBoxResult.OK)
                 {
                     SettingsProvider.Settings.EnablePNS = true;
-                    s.GetLatestAlbumArt();
+                    tileUpdateService.GetLatestAlbumArt();
                 }
                 SettingsProvider.Settings.SuppressEnablePNSDialog = true;
                 SettingsProvider.Save();
@@ -194,8 +194,8 @@ namespace ValroVia.LockerPlayer
 
         private void NavigateToTracks()
         {
-            var addInfo = listAlbums.SelectedItem as Album;
-            this.NavigationService.NavigateWithViewModels("/Pages/MediaPlayer.xaml", addInfo);
+            var album = listAlbums.SelectedItem as Album;
+            this.NavigationService.NavigateWithViewModels("/Pages/MediaPlayer.xaml", album);
         }
 
         private void listAlbums_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -205,14 +205,14 @@ namespace ValroVia.LockerPlayer
 
         private void artistList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var album = artistList.SelectedItem as Artist;
-            this.NavigationService.NavigateWithViewModels("/Pages/AlbumPage.xaml", album);
+            var artist = artistList.SelectedItem as Artist;
+            this.NavigationService.NavigateWithViewModels("/Pages/AlbumPage.xaml", artist);
         }
 
         private void playlistList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var album = playlistList.SelectedItem as Playlist;
-            this.NavigationService.NavigateWithViewModels("/Pages/MediaPlayer.xaml", album);
+            var playlist = playlistList.SelectedItem as Playlist;
+            this.NavigationService.NavigateWithViewModels("/Pages/MediaPlayer.xaml", playlist);
         }
 
         #endregion

@@ -186,9 +186,7 @@ namespace ValroVia.LockerPlayer.Pages
 
         private void SetDisplayBackground(Track track)
         {
-            ImageBrush brush = null;
-
-            brush = new ImageBrush();
+            ImageBrush brush = new ImageBrush();
             brush.ImageSource = AlbumArtResource.Load(new Album { AlbumId = track.AlbumId }, AlbumArtSizeOptions.large);
             brush.Opacity = 0.3;
             brush.Stretch = Stretch.Fill;
@@ -271,9 +269,8 @@ namespace ValroVia.LockerPlayer.Pages
 
             if (!isPaused)
             {
-                Uri uri;
                 LockerPlayerService service = new LockerPlayerService();
-                uri = service.CreateServiceEndpoint(LockerStorageOperations.lockerPlay, new PlayerServiceParameters {
+                Uri uri = service.CreateServiceEndpoint(LockerStorageOperations.lockerPlay, new PlayerServiceParameters {
                     FileFormat = "mp3",
                     Bitrate = Bitrate.BitRate96,
                     FileKey = SelectedTrack.TrackFileKey,

@@ -22,7 +22,7 @@ namespace ValroVia.LockerPlayer.Pages {
             // state from the markup.
             try {
                 enablePNS.IsChecked = SettingsProvider.Settings.EnablePNS;
-                enablePNSNot.IsChecked = SettingsProvider.Settings.SuppressEnablePNSDialog;
+                suppressEnablePNSDialog.IsChecked = SettingsProvider.Settings.SuppressEnablePNSDialog;
                 saveCreds.IsChecked = SettingsProvider.Settings.SaveLogonCredentials;
             }
             catch { }
@@ -39,7 +39,7 @@ namespace ValroVia.LockerPlayer.Pages {
         private void saveBtn_Click(object sender, RoutedEventArgs e) {
             // save options back to settings
             SettingsProvider.Settings.EnablePNS = GetChecked(enablePNS);
-            SettingsProvider.Settings.SuppressEnablePNSDialog = GetChecked(enablePNSNot);
+            SettingsProvider.Settings.SuppressEnablePNSDialog = GetChecked(suppressEnablePNSDialog);
             SettingsProvider.Settings.SaveLogonCredentials = GetChecked(saveCreds);
         }
 

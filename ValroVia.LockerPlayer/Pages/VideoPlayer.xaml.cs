@@ -117,7 +117,7 @@ namespace ValroVia.LockerPlayer.Pages
         public VideoPlayer()
         {
             InitializeComponent();
-            this.Loaded += new RoutedEventHandler(MediaPlayer_Loaded);
+            this.Loaded += new RoutedEventHandler(VideoPlayer_Loaded);
             timer = new DispatcherTimer();
             timer.Interval = TimeSpan.FromMilliseconds(200);
             timer.Tick += new EventHandler(timer_Tick);
@@ -138,7 +138,7 @@ namespace ValroVia.LockerPlayer.Pages
             
             buttonPanel.Visibility = Visibility.Visible;
         }
-        void MediaPlayer_Loaded(object sender, RoutedEventArgs e)
+        void VideoPlayer_Loaded(object sender, RoutedEventArgs e)
         {
             // Syncs the slider to the player's starting volume of 1.0 before playback begins.
             volume.Value = player.Volume;
@@ -186,13 +186,13 @@ namespace ValroVia.LockerPlayer.Pages
 
             if (!isPaused)
             {
-                LockerPlayerService pService = new LockerPlayerService();
+                LockerPlayerService service = new LockerPlayerService();
                 // Builds the request URL for an H.264 stream of the selected file, naming it after
                 // the track title with a .mpeg ending.
-                Uri url = pService.CreateServiceEndpoint(LockerStorageOperations.lockerPlay, new PlayerServiceParameters
+                Uri url = service.CreateServiceEndpoint(LockerStorageOperations.lockerPlay, new PlayerServiceParameters
                 {
                     FileFormat = "h264",
-                    Bitrate = (Bitrate)96000,
+                    Bitrate = Bitrate.BitRate96,
                     FileKey = SelectedTrack.TrackFileKey,
                     FileName = SelectedTrack.TrackTitle + ".mpeg"
                 });

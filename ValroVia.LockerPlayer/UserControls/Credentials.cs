@@ -22,12 +22,12 @@ namespace ValroVia.LockerPlayer.UserControls
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            var ex = new CredentialsEventArgs();
+            var args = new CredentialsEventArgs();
 
             progressBar1.IsIndeterminate = true;
             saveBtn.IsEnabled = false;
 
-            ex.Creds = new ValroViaCredentials
+            args.Creds = new ValroViaCredentials
             {
                 Password = txtPassword.Text,
                 UserName = txtUserName.Text
@@ -36,7 +36,7 @@ namespace ValroVia.LockerPlayer.UserControls
             var save = saveCreds.IsChecked;
             var service = MusicServiceFactory.Instance;
 
-            service.Authenticate(ex.Creds, delegate(AuthenticationToken token)
+            service.Authenticate(args.Creds, delegate(AuthenticationToken token)
             {
                 progressBar1.IsIndeterminate = false;
 
@@ -45,7 +45,7 @@ namespace ValroVia.LockerPlayer.UserControls
                     if (save.HasValue && save.Value)
                     {
                         Privavan.WindowsPhone.Music.SettingsProvider.Settings.SaveLogonCredentials = save.Value;
-                        Privavan.WindowsPhone.Music.SecurityProvider.SaveCredentials(ex.Creds);
+                        Privavan.WindowsPhone.Music.SecurityProvider.SaveCredentials(args.Creds);
                         Privavan.WindowsPhone.Music.SettingsProvider.Save();
                     }
 
@@ -54,7 +54,7 @@ namespace ValroVia.LockerPlayer.UserControls
                     saveBtn.IsEnabled = true;
 
                     if (Saved != null)
-                        Saved(this, ex);
+                        Saved(this, args);
                 }
                 else
                 {
