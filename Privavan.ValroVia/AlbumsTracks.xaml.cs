@@ -39,8 +39,8 @@ namespace Privavan.ValroVia
 
         private void NavigateToTracks()
         {
-            var selAlbum = listAlbums.SelectedItem as Album;
-            this.NavigationService.NavigateWithViewModels("/MediaPlayer.xaml", selAlbum);
+            var selectedAlbum = listAlbums.SelectedItem as Album;
+            this.NavigationService.NavigateWithViewModels("/MediaPlayer.xaml", selectedAlbum);
         }
 
         /// <summary>

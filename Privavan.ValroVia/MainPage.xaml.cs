@@ -46,9 +46,9 @@ namespace Privavan.ValroVia
             this.ContentPanel.Visibility = System.Windows.Visibility.Visible;
             this.txtShuffle.Visibility = this.shuffle.Visibility= System.Windows.Visibility.Visible;
 			MusicServiceFactory.Instance.EnumerateArtists(
-				(aristsList) =>
+				(artistList) =>
 				{
-					this.listArtists.DataContext = aristsList.Artists;
+					this.listArtists.DataContext = artistList.Artists;
                     this.progressBar1.IsIndeterminate = false;
                     // The handler is attached only after the list is bound, so selecting an artist
                     // navigates only once artists are shown.
@@ -112,18 +112,18 @@ namespace Privavan.ValroVia
                         // Already authenticated: sign-in is skipped and artists are requested at
                         // once.
                         MusicServiceFactory.Instance.EnumerateArtists(
-                            (aristsList) =>
+                            (artistList) =>
                             {
                                 // Detaching before rebinding and reattaching after keeps repeated
                                 // loads from stacking handlers and keeps the rebind from
                                 // navigating.
                                 this.listArtists.SelectionChanged -= new SelectionChangedEventHandler(listArtists_SelectionChanged);
-                                this.listArtists.DataContext = aristsList.Artists;
+                                this.listArtists.DataContext = artistList.Artists;
                                 this.progressBar1.IsIndeterminate = false;
                                 this.listArtists.SelectionChanged += new SelectionChangedEventHandler(listArtists_SelectionChanged);
                                 // An empty list, for example, hides shuffle and shows "No Artists
                                 // Found."
-                                this.ToggleShuffleVisibility(!aristsList.Artists.Empty());
+                                this.ToggleShuffleVisibility(!artistList.Artists.Empty());
                             });
                 }
             }
@@ -145,12 +145,12 @@ namespace Privavan.ValroVia
 							this.txtShuffle.Visibility = this.shuffle.Visibility = System.Windows.Visibility.Visible;
                             UpdateShellIcon();
 							MusicServiceFactory.Instance.EnumerateArtists(
-								(aristsList) =>
+								(artistList) =>
 								{
-									this.listArtists.DataContext = aristsList.Artists;
+									this.listArtists.DataContext = artistList.Artists;
                                     this.progressBar1.IsIndeterminate = false;
                                     this.listArtists.SelectionChanged += new SelectionChangedEventHandler(listArtists_SelectionChanged);
-									this.ToggleShuffleVisibility(!aristsList.Artists.Empty());
+									this.ToggleShuffleVisibility(!artistList.Artists.Empty());
 								});
 						});
 		}

@@ -438,8 +438,7 @@ namespace Privavan.ValroVia
         {
             borderAlbumArt.Visibility = System.Windows.Visibility.Visible;
 
-            ImageBrush brush = null;
-            brush = new ImageBrush();
+            ImageBrush brush = new ImageBrush();
             brush.ImageSource = AlbumArtResource.Load(new Album() { AlbumId = track.AlbumId }, AlbumArtSizeOptions.medium);
             brush.Opacity = 0.3;
             brush.Stretch = Stretch.Fill;
@@ -458,11 +457,11 @@ namespace Privavan.ValroVia
 
             MusicServiceFactory.Instance.GetPlaylist(shuffleList, (tracks) =>
             {
-                var temp = new List<Track>();
-                temp.AddRange(tracks.Tracks);
-                if (temp.Any())
+                var shuffledTracks = new List<Track>();
+                shuffledTracks.AddRange(tracks.Tracks);
+                if (shuffledTracks.Any())
                 {
-                    TrackCollection = temp;
+                    TrackCollection = shuffledTracks;
                     PlayFirstSong();
                 }
                 else

@@ -30,13 +30,13 @@ namespace Privavan.ValroVia.UserControls
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            var ex = new CredentialsEventArgs();
+            var args = new CredentialsEventArgs();
             this.progressBar1.IsIndeterminate = true;
             // Stays disabled until the authentication callback runs, on both the success and
             // failure paths, so a second request can't start meanwhile.
             this.saveBtn.IsEnabled = false;
             var creds = new ValroViaCredentials { Password = txtPassword.Text, UserName = txtUserName.Text };
-            ex.Creds = creds;
+            args.Creds = creds;
             // Read before the call so the callback uses the checkbox state at click time; a null
             // IsChecked counts as not saving.
             var save = saveCreds.IsChecked;
@@ -47,11 +47,11 @@ namespace Privavan.ValroVia.UserControls
                 if (token.Status == AuthenticationStatus.Success)
                 {
                     if (save.HasValue && save.Value)
-                        SecurityProvider.SaveCredentials(ex.Creds);
+                        SecurityProvider.SaveCredentials(args.Creds);
                     SecurityProvider.SetAuthenticationTokens(token);
                     this.saveBtn.IsEnabled = true;
                     if (null != Saved)
-                        Saved(this, ex);
+                        Saved(this, args);
                 }
                 else
                 {
