@@ -39,9 +39,9 @@ namespace Privavan.Windows.Music.ViewModel
         public double GetTimeInMinutes()
         {
             double value = TrackLength.HasValue ? TrackLength.Value : 0L;
-            double min = (60d * 1000d);
+            double millisecondsPerMinute = 60d * 1000d;
             if (value > 0)
-                return (value / min);
+                return (value / millisecondsPerMinute);
 
             return 0d;
         }
